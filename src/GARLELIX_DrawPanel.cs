@@ -1,0 +1,91 @@
+using AssetBundles;
+using DG.Tweening;
+using DG.Tweening.Core;
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Drawing panel whose change button spins and shrinks the drawn lines, then clears them.
+/// </summary>
+public class GARLELIX_DrawPanel : UIPanel
+{
+	public static GARLELIX_DrawPanel Instance;
+	public bool closeState = false;
+	private bool openFirst = true;
+	public Button ChangeBT;
+	Tweener tweener;
+	Tweener tweener2;
+	protected override void AddListener()
+	{
+		base.AddListener();
+		ChangeBT.onClick.AddListener(EventChangeBT);
+	}
+	protected override void OnOpen()
+	{
+		base.OnOpen();
+		Instance = this;
+		closeState = false;
+		if (openFirst)
+		{
+			openFirst = false;
+		}
+	}
+
+
+	protected override void OnAndroidReturn()
+	{
+		base.OnAndroidReturn();
+
+	}
+
+
+	/// <summary>
+	/// After ReturnBT sets closeState, base.OnClose is skipped for the rest of that open; OnOpen
+	/// resets the flag.
+	/// </summary>
+	protected override void OnClose()
+	{
+		if (!closeState)
+		{
+			base.OnClose();
+		}
+	}
+	private void ReturnBT()
+	{
+		Debug.Log("DrawPanel====>ReturnBT");
+		closeState = true;
+		SingletonBase<UIManager>.GetSingleton().ClosePanel(this.GetType());
+		ReSetDrawLine();
+
+	}
+
+	private void EventChangeBT()
+
+	{
+		// Drawing is blocked while the lines spin and shrink; ReSetDrawLine turns it back on.
+		DrawLine.instance.CanDrawBool = false;
+		// SetLoops(-1) repeats the spin forever, so only the Pause in ReSetDrawLine stops it.
+		tweener = GARLELIX_Main.Instance.AllLineT.transform.DOLocalRotate(new Vector3(0, 0, -360), 1, RotateMode.FastBeyond360).SetLoops(-1).SetEase(Ease.Linear);
+		tweener2 = GARLELIX_Main.Instance.AllLineT.transform.DOScale(new Vector3(0, 0, 1), 5);
+		// The 5 second shrink to zero scale ends the animation and resets the drawing.
+		tweener2.onComplete = () =>
+			{
+				ReSetDrawLine();
+			};
+	}
+	void ReSetDrawLine()
+	{
+		DrawLine.instance.ClearLines();
+		DrawLine.instance.CanDrawBool = true;
+		if (tweener != null)
+		{
+			tweener.Pause();
+		}
+		if (tweener2 != null)
+		{
+			tweener2.Pause();
+		}
+		// Zero-duration tweens put scale and rotation back to identity at once.
+		GARLELIX_Main.Instance.AllLineT.transform.DOScale(Vector3.one,0);
+		GARLELIX_Main.Instance.AllLineT.transform.DOLocalRotate(new Vector3(0, 0, 0),0);
+	}
+}

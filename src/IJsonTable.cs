@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementers reload their data when ReLoad is called.
+/// </summary>
+public interface IJsonTable
+{
+    void ReLoad();
+}
