@@ -4,5 +4,6 @@
 public enum DialogueViewType
 {
     Default = 0,
+    绘本引导 = 0,
     Select = 1
 }

@@ -4,12 +4,6 @@ using UnityEngine.Events;
 using UnityEngine;
 using VELBEVEX;
 
-public enum EffectName
-{
-    钱币1,
-    钱币2
-}
-
 public class EffectManager : MonoSingleton<EffectManager>
 {
     public Dictionary<string, Queue<ParticleSystem>> m_EffectDic;

@@ -41,7 +41,7 @@ public class GoodFeelingTip : MonoBehaviour
     }
     Image LoadSprite(string value)
     {
-        var img = UITip.Icon(AtlasMenager.Instance.GetSprite(SpriteAtlaType.CommonAtlas, name:value), m_Rect);
+        var img = UITip.Icon(AtlasMenager.Instance.GetSprite(SpriteAtlaType.CommonAtlas, SpriteName:value), m_Rect);
         img.rectTransform.SetAsLastSibling();
         img.SetNativeSize();
         img.transform.ResetLocalScale();

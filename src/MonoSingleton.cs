@@ -26,6 +26,11 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
         return s_instance;
     }
 
+    public static T Instance
+    {
+        get { return s_instance; }
+    }
+
     public static T CreateInstance(Transform parent)
     {
         // Returns the existing instance and ignores parent, so only the first call decides where

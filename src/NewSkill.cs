@@ -2,20 +2,6 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
-//table  bean
-public class NewSkillRow
-{
-	public int Inidex{get; set;}
-	public int Hp{get; set;}
-	public string Skill{get; set;}
-	public int[] Skillints{get; set;}
-	public string[] Skillstrs{get; set;}
-	public Dictionary<int, int> Skillintint{get; set;}
-	public Dictionary<string, int> Skillstrint{get; set;}
-	public Dictionary<string, List<int>> Skillstrlistint{get; set;}
-	public Dictionary<int, List<int>> Skillintlistint{get; set;}
-	public List<CostItemInfo> CostItemInfoData{get; set;}
-}
 //table manager
 
 public class NewSkill : IJsonTable

@@ -2,13 +2,6 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
-//table  bean
-public class RandomNameRow
-{
-	public int Index{get; set;}
-	public string LastName{get; set;}
-	public string Name{get; set;}
-}
 //table manager
 
 public class RandomName : IJsonTable

@@ -2,18 +2,6 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
-//table  bean
-public class RedFaceRow
-{
-	public int Index{get; set;}
-	public string RedFaceName{get; set;}
-	public Dictionary<string, int> RedFaceMessage{get; set;}
-	public string[] RedFaceIcon{get; set;}
-	public int RedFaceExpend{get; set;}
-	public Dictionary<int, List<int>> RedFaceExperience{get; set;}
-	public Dictionary<int, int> RedFaceBuffType{get; set;}
-	public int[] RedFaceNendGift{get; set;}
-}
 //table manager
 
 public class RedFace : IJsonTable

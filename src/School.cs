@@ -2,16 +2,6 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
-//table  bean
-public class SchoolRow
-{
-	public int Index{get; set;}
-	public string SchoolName{get; set;}
-	public string SchoolIcon{get; set;}
-	public int SchoolExpend{get; set;}
-	public string SchoolMessage{get; set;}
-	public int SchoolMon{get; set;}
-}
 //table manager
 
 public class School : IJsonTable

@@ -2,16 +2,6 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
-//table  bean
-public class TaskRow
-{
-	public string Index{get; set;}
-	public int TaskType{get; set;}
-	public int TaskRank{get; set;}
-	public Dictionary<int, int> TaskCondition{get; set;}
-	public string SchoolMessage{get; set;}
-	public int SchoolMon{get; set;}
-}
 //table manager
 
 public class Task : IJsonTable

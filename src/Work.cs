@@ -2,18 +2,6 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
-//table  bean
-public class WorkRow
-{
-	public int Index{get; set;}
-	public int WorkBuildType{get; set;}
-	public string WorkMessage{get; set;}
-	public string WorkName{get; set;}
-	public string WorkIcon{get; set;}
-	public int WorkMake{get; set;}
-	public Dictionary<int, List<int>> WorkTermOther{get; set;}
-	public int IsByWork{get; set;}
-}
 //table manager
 
 public class Work : IJsonTable

@@ -2,13 +2,6 @@ using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 
-//table  bean
-public class WorkMessageRow
-{
-	public int Index{get; set;}
-	public string WorkConcitionIcon{get; set;}
-	public string WorkIntroduce{get; set;}
-}
 //table manager
 
 public class WorkMessage : IJsonTable

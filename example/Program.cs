@@ -1,0 +1,22 @@
+using System;
+
+// dotnet run --project example -- [Main|GARLELIX_Main] [--data DIR]; commands on standard input (see ExampleHost).
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        string start = "Main", data = "save";
+        for (int i = 0; i < args.Length; i++)
+        {
+            if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+            else start = args[i];
+        }
+        var host = new ExampleHost();
+        host.Start(start, data);
+        string line;
+        while (!host.Quitted && (line = Console.ReadLine()) != null)
+            Console.Write(host.Execute(line));
+        host.Quit();
+        return 0;
+    }
+}
