@@ -42,17 +42,6 @@ public class JsonManager
         tables[name] = table;
     }
 
-    /// <summary>
-    /// Rereads every table added so far.
-    /// </summary>
-    public void ReLoad()
-    {
-        foreach (IJsonTable table in new List<IJsonTable>(tables.Values))
-        {
-            table.ReLoad();
-        }
-    }
-
     public int Get_int(string cell)
     {
         if (string.IsNullOrWhiteSpace(cell))
