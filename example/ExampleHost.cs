@@ -21,13 +21,22 @@ public class ExampleHost
     /// <summary>
     /// Sets the save folder, then creates the scene: GameRoot and the start object (Main or GARLELIX_Main).
     /// </summary>
-    public void Start(string startName = "Main", string dataDir = "save")
+    /// Scene values ("m_OpenFtp=true") set the start object's fields before it wakes, as a scene does.
+    public void Start(string startName = "Main", string dataDir = "save", params string[] sceneValues)
     {
         Application.persistentDataPath = dataDir;
         Directory.CreateDirectory(Application.persistentDataPath);
         new GameObject("GameRoot");
         Type start = FindType(startName) ?? throw new ArgumentException("no start type " + startName);
-        new GameObject(startName).AddComponent(start);
+        var go = new GameObject(startName);
+        go.SetActive(false);
+        Component main = go.AddComponent(start);
+        foreach (string[] pair in sceneValues.Select(v => v.Split('=', 2)))
+        {
+            var field = start.GetField(pair[0]) ?? throw new ArgumentException("no scene value " + pair[0]);
+            field.SetValue(main, Convert.ChangeType(pair[1], field.FieldType, CultureInfo.InvariantCulture));
+        }
+        go.SetActive(true);
         Host.Frame();
     }
 
@@ -150,6 +159,7 @@ public class ExampleHost
                 }
             }
         }
+        foreach (string label in GUILayout.Drawn) sb.AppendLine("[gui] " + label);
         return sb.ToString();
     }
 }

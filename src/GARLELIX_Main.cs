@@ -40,6 +40,8 @@ public class GARLELIX_Main : MonoBehaviour
         // DataManager.
         Instance = this;
         DontDestroyOnLoad(gameObject);
+        m_LineCamera = new GameObject("LineCamera").AddComponent<Camera>();
+        AllLineT = new GameObject("AllLineT").transform;
         InitManager();
         if (m_GameRoot == null)
         {
@@ -53,11 +55,16 @@ public class GARLELIX_Main : MonoBehaviour
         Application.runInBackground = true;
 
         SingletonBase<UIManager>.Instance.Init(m_GameRoot);
+        // No loading page here: as it would, start the main audio track and load MainPanel a frame
+        // before it opens (its OnOpen drives the role, whose Start must have run). Loaded first, its
+        // DayChange listener adds the day before GARLELIX_MainPanel shows the date.
+        Utils.PlayMainAudio(this, AudioName.StartLoad);
+        SingletonBase<UIManager>.Instance.PreLoad<MainPanel>();
         // GARLELIX_MainPanel opens on the Bottom layer before the day loop starts; MainPanel opens on
         // Middle afterwards.
         SingletonBase<UIManager>.Instance.OpenPanel<GARLELIX_MainPanel>(UILayer.Bottom);
         StartCoroutine(DayTimeDo());
-        SingletonBase<UIManager>.Instance.OpenPanel<MainPanel>(UILayer.Middle);
+        Utils.Delay(this, 0, () => SingletonBase<UIManager>.Instance.OpenPanel<MainPanel>(UILayer.Middle));
     }
 
     private void InitManager()
@@ -85,9 +92,15 @@ public class GARLELIX_Main : MonoBehaviour
         MonoSingleton<ResourcesManager>.CreateInstance(transform);
         MonoSingleton<TimeCenterManager>.CreateInstance(transform);
         MonoSingleton<EventCenterManager>.CreateInstance(transform);
+        MonoSingleton<AtlasMenager>.CreateInstance(transform);
+        MonoSingleton<CanvasManager>.CreateInstance(transform);
 
         // Runs after all MonoSingleton managers exist.
         SingletonBase<RedDotManager>.Instance.Initilize();
+        if (MonoSingleton<DataManager>.GetSingleton().PlayerData.MyTimeLong == 0 || MonoSingleton<DataManager>.GetSingleton().PlayerData.MyFirstTimeData == 0)
+        {
+            MonoSingleton<DataManager>.GetSingleton().PlayerData.SetDateTim();
+        }
     }
 
     IEnumerator DayTimeDo()

@@ -78,8 +78,7 @@ public class GARLELIX_MainPanel : UIPanel
 
 	void UIforDayChange()
 	{
-		// Each DayChange event adds one day to the player's date before the shown text is updated.
-		MonoSingleton<DataManager>.GetSingleton().PlayerData.AddDateTim();
+		// MainPanel's DayChange listener has already added the day.
 		TimeText.text = (MonoSingleton<DataManager>.GetSingleton().PlayerData.GetDataTime());
 		Debug.Log("MainPanelDebug...");
 	}

@@ -1041,8 +1041,7 @@ public class PlayerData
     {
         if (m_CurrentByWorkID.Contains(ID))
         {
-            // Unlike the replace path in AddByWork, removing a side job does not subtract its pay
-            // from m_ByWorkMoney.
+            SetByWorkMoney(-Work.Instance[ID].WorkMake);
             m_CurrentByWorkID.Remove(ID);
         }
     }

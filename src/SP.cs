@@ -14,7 +14,7 @@ public class SP : MonoBehaviour
     void Awake()
     {
         video = GetComponent<VideoPlayer>();
-        video.clip = clips[index];
+        video.clip = clips[index++];
         video.Play();
         action = LoadScene;
     }
@@ -29,8 +29,6 @@ public class SP : MonoBehaviour
         // frameCount.
         if (videoFrame >= video.frameCount - 1)
         {
-            // The first clip is played again, because Awake plays clips[index] and index is still
-            // 0 here.
             if (index < clips.Length)
             {
                 video.clip = clips[index++];

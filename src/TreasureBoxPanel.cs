@@ -91,6 +91,9 @@ public class TreasureBoxPanel : UIPanel
                 m_GiftList.content.anchoredPosition = v;
             }
         });
+        // 每天检查选中的道具和礼物是否到期，到期则刷新列表
+        MonoSingleton<EventCenterManager>.GetSingleton().AddListener(EventType.DayChange, () => PD.AddSeletItemTime(ItemRefreshUi));
+        MonoSingleton<EventCenterManager>.GetSingleton().AddListener(EventType.DayChange, () => PD.AddSeletGiftTime(GiftRefreshUi));
     }
     private void Init()
     {

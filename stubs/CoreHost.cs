@@ -17,6 +17,7 @@ namespace UnityEngine
     //   Host.PressKey(KeyCode)  GetKeyDown/GetKey/GetKeyUp are true in the next frame (Mouse0.. press mouse buttons)
     //   Host.Touch(x, y) / Host.Drag(x, y)   one finger begins / moves at x y during the next frame
     //   Host.Pause(bool), Host.Focus(bool)   OnApplicationPause / OnApplicationFocus
+    //   Host.SetScreen(w, h)    the screen's size in pixels (1080 x 1920 at first)
     //   Host.Quit()             OnApplicationQuit, then every object is destroyed (OnDisable, OnDestroy)
     //   Host.Roots              the scene's root objects in order;  Host.Exceptions: exceptions thrown by messages
     //   Host.Updated            event raised each frame after Update and coroutines (tweens and animations advance there)
@@ -97,6 +98,7 @@ namespace UnityEngine
         public static void PressKey(KeyCode key) => Input.Press(key, null);
         public static void Touch(float x, float y) => Input.SetTouch(new Vector2(x, y), TouchPhase.Began);
         public static void Drag(float x, float y) => Input.SetTouch(new Vector2(x, y), TouchPhase.Moved);
+        public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
         public static void Pause(bool paused) { foreach (Behaviour b in s_Behaviours.ToArray()) if (!b.m_Destroyed) Send(b, "OnApplicationPause", paused); }
         public static void Focus(bool focused) { foreach (Behaviour b in s_Behaviours.ToArray()) if (!b.m_Destroyed) Send(b, "OnApplicationFocus", focused); }
 

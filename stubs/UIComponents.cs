@@ -128,6 +128,9 @@ namespace UnityEngine.UI
         public ToggleEvent onValueChanged = new ToggleEvent();
         bool m_IsOn;
 
+        // Of the toggles under the group's object in this group, turning one on turns the others off.
+        public ToggleGroup group { get; set; }
+
         public bool isOn
         {
             get => m_IsOn;
@@ -135,15 +138,21 @@ namespace UnityEngine.UI
             {
                 if (m_IsOn == value) return;
                 m_IsOn = value;
+                if (value && group != null)
+                    foreach (Toggle t in group.GetComponentsInChildren<Toggle>(true))
+                        if (t != this && t.group == group) t.isOn = false;
                 onValueChanged.Invoke(value);
             }
         }
 
+        // A toggle that is on in a group stays on when clicked.
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (IsActive() && IsInteractable()) isOn = !isOn;
+            if (IsActive() && IsInteractable() && !(isOn && group != null)) isOn = !isOn;
         }
     }
+
+    public class ToggleGroup : UIBehaviour { }
 
     public class InputField : Selectable
     {
