@@ -128,12 +128,17 @@ public class ExampleHost
     static bool Visible(GameObject go) =>
         go.activeInHierarchy && go.GetComponentsInParent<CanvasGroup>().All(g => !g.enabled || g.alpha > 0);
 
-    // The active object at a full path or at a path's end; of several, the visible one drawn last (on top).
+    // The active object at a full path or at a path's end; of several, the visible one drawn last (on top),
+    // or with "PATH N" the Nth visible one in drawing order (list rows share a name).
     static GameObject FindActive(string path)
     {
+        string[] words = path.Split(' ');
+        int nth = words.Length > 1 && int.TryParse(words[^1], out int n) ? n : 0;
+        if (nth > 0) path = path.Substring(0, path.LastIndexOf(' '));
         path = path.Trim('/');
         var found = Scene().Where(go => go.activeInHierarchy)
             .Where(go => { string p = PathOf(go.transform); return p == path || p.EndsWith("/" + path); }).ToList();
+        if (nth > 0) return found.Where(Visible).ElementAtOrDefault(nth - 1) ?? throw new ArgumentException($"no visible object {nth} at {path}");
         return found.LastOrDefault(Visible) ?? found.LastOrDefault() ?? throw new ArgumentException("no active object at " + path);
     }
 

@@ -11,11 +11,6 @@ using Xunit;
 /// </summary>
 public class Issue10Tests
 {
-    // In-process games save to a temp folder, not to the repo's ./save.
-    [ModuleInitializer]
-    internal static void SaveToTemp() =>
-        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-
     const string Start = "wait 1\nclick StartGameButton\nwait 3\nclick ConfirmButton\nwait 2\n";
 
     static string Clicks(int n) => string.Concat(Enumerable.Repeat("click ClickBT\n", n));

@@ -64,11 +64,12 @@ public class Issue12Tests
         Assert.True(int.Parse(Regex.Match(s, @"InfoLabel: 剩余：(\d+)天").Groups[1].Value) < left - 40);
         h.Execute("wait 28");
         Assert.Contains(gift + "GetButton/Text: 领取", h.Show());
+        int gifts = MonoSingleton<DataManager>.Instance.PlayerData.DicGiftCount["16004"];
         Run(h, $"click {gift}GetButton\nclick PropToggle\nclick {prop}GetButton");
         s = h.Show();
         Assert.Contains(prop + "FinishedFlag: 已领取", s);
         Assert.Equal(2, Count(s, "TriggerButton/Text: 开始"));
-        Assert.Equal(1, MonoSingleton<DataManager>.Instance.PlayerData.DicGiftCount["16004"]);
+        Assert.Equal(gifts + 1, MonoSingleton<DataManager>.Instance.PlayerData.DicGiftCount["16004"]);
         h.Execute("click GiftToggle");
         Assert.Equal(4, Count(h.Show(), gift + "TriggerButton/Text: 开始"));
         h.Quit();
@@ -172,7 +173,7 @@ public class Issue12Tests
             GameObject.Find(points[i]).GetComponent<RectTransform>().anchoredPosition = new Vector2(100 * i, -800);
         Transform tips = SingletonBase<UIManager>.Instance.UITipNode;
         GARLELIX_GuidePanel.Instance.GuidePlay(Guide.Instance[2]);
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < points.Length; i++)
         {
             h.Execute("wait 1");
             RectGuidanceController[] masks = tips.GetComponentsInChildren<RectGuidanceController>();

@@ -91,4 +91,27 @@ public class Issue4Tests
         Assert.True(again.activeSelf);
         Assert.NotSame(first, other);
     }
+
+    [Fact]
+    public void PanelsLoadOnceOpenOnTheirLayerAndCloseHidden()
+    {
+        UIManager ui = SingletonBase<UIManager>.Instance;
+        ui.Init(new GameObject("GameRoot"));
+        TipPanel loaded = ui.PreLoad<TipPanel>();
+        Assert.Equal(0, loaded.CanvasGroup.alpha);
+
+        int opened = 0, closed = 0;
+        TipPanel tip = ui.OpenPanel<TipPanel>(UILayer.Middle, () => opened++);
+        tip.onClose = () => closed++;
+        Assert.Same(loaded, tip);
+        Assert.Equal(1, opened);
+        Assert.Equal(1, tip.CanvasGroup.alpha);
+        Assert.Equal((int)UILayer.Middle, tip.Layer);
+
+        Host.Click(tip.transform.Find("Box/NoSureBT").gameObject);
+        Assert.Equal(0, tip.CanvasGroup.alpha);
+        ui.ClosePanel<TipPanel>(null);
+        Assert.Equal(1, closed);
+        Assert.Same(tip, ui.GetScript<TipPanel>());
+    }
 }

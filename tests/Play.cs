@@ -20,9 +20,14 @@ public class Play
         Data = data ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
     }
 
-    // In-process tests find the game's Assets and data from the repo, as the example does.
+    // In-process tests find the game's Assets and data from the repo, as the example does, and save
+    // to a folder of their own.
     [ModuleInitializer]
-    internal static void RunFromRepo() => Directory.SetCurrentDirectory(Repo);
+    internal static void RunFromRepo()
+    {
+        Directory.SetCurrentDirectory(Repo);
+        UnityEngine.Application.persistentDataPath = new Play().Data;
+    }
 
     public static string Repo => Path.GetDirectoryName(TestsFolder());
 
