@@ -12,8 +12,8 @@ namespace UnityEngine
     //   Host.Frame()            run one frame of 1/30 s (Start, Update, coroutines, Updated, LateUpdate, OnGUI,
     //                           end-of-frame coroutines, then pending Destroy calls)
     //   Host.RunSeconds(s)      run the frames of s seconds (at least one)
-    //   Host.Click(go)          pointer down/up/click handlers (nearest to go upwards; none under a CanvasGroup that
-    //                           does not block raycasts), plus a left mouse press next frame
+    //   Host.Click(go)          a frame with the left mouse pressed, then pointer down/up/click handlers (nearest
+    //                           to go upwards; none under a CanvasGroup that does not block raycasts)
     //   Host.PressKey(KeyCode)  GetKeyDown/GetKey/GetKeyUp are true in the next frame (Mouse0.. press mouse buttons)
     //   Host.Touch(x, y) / Host.Drag(x, y)   one finger begins / moves at x y during the next frame
     //   Host.Pause(bool), Host.Focus(bool)   OnApplicationPause / OnApplicationFocus
@@ -75,7 +75,9 @@ namespace UnityEngine
         public static void Click(GameObject go)
         {
             Vector3 p = go.transform.position;
+            // The press is seen in a frame of its own before the click reaches the handlers (on release).
             Input.Press(KeyCode.Mouse0, new Vector2(p.x, p.y));
+            Frame();
             foreach (CanvasGroup g in go.GetComponentsInParent<CanvasGroup>())
                 if (g.enabled && !g.blocksRaycasts) { Debug.LogWarning($"click on {go.name}: a CanvasGroup blocks it"); return; }
             var data = new PointerEventData(EventSystem.current) { position = new Vector2(p.x, p.y), pressPosition = new Vector2(p.x, p.y), pointerPress = go, pointerEnter = go };

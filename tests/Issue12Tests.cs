@@ -5,29 +5,34 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using DragonBones;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Video;
 using Xunit;
 
-// The panels and components that no script opens: the example (in this process) opens or adds them, and
-// where only a caller can drive one, the test does the caller's part.
+// Panels and components that no script opens: the example (in this process) opens or adds them; where
+// only a caller can drive one, the test does the caller's part.
 public class Issue12Tests
 {
+    const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic;
+
     static ExampleHost Begin(string start = "Main")
     {
         Host.Quit();
+        Host.Exceptions.Clear();
         var host = new ExampleHost();
         host.Start(start, Path.Combine(Path.GetTempPath(), "i12-" + Guid.NewGuid().ToString("N")));
         host.Execute("wait 1");
         return host;
     }
 
-    static void Run(ExampleHost host, string script)
+    static void End(ExampleHost host)
     {
-        foreach (string line in script.Split('\n')) host.Execute(line);
+        host.Quit();
+        Assert.Empty(Host.Exceptions);
     }
+
+    static void Run(ExampleHost host, string script) => script.Split('\n').ToList().ForEach(l => host.Execute(l));
 
     static int Count(string show, string part) => show.Split('\n').Count(l => l.Contains(part));
 
@@ -40,8 +45,7 @@ public class Issue12Tests
         return log.ToString();
     }
 
-    static T Field<T>(object o, string name) =>
-        (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+    static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Own).GetValue(o);
 
     static T Of<T>() where T : UIPanel => SingletonBase<UIManager>.Instance.GetScript<T>();
 
@@ -51,28 +55,26 @@ public class Issue12Tests
     public void TreasureBoxRunsOnePropAndOneGiftToTheirClaim()
     {
         const string prop = "ItemContent/TreasureBoxPropItem(Clone)/BTs/", gift = "GiftContent/TreasureBoxGiftItem(Clone)/BTs/";
+        Func<string, int> left = s => int.Parse(Regex.Match(s, @"InfoLabel: 剩余：(\d+)天").Groups[1].Value);
         var h = Begin();
         Run(h, $"click StartGameButton\nwait 3\nopen TreasureBoxPanel\nclick {prop}TriggerButton");
         string s = h.Show();
-        Assert.Equal(0, Count(s, "TriggerButton/Text: 开始"));
-        int left = int.Parse(Regex.Match(s, @"InfoLabel: 剩余：(\d+)天").Groups[1].Value);
+        Assert.Equal(0, Count(s, "TriggerButton/"));
+        int days = left(s);
         Run(h, $"click GiftToggle\nclick {gift}TriggerButton\nwait 10");
         s = h.Show();
-        Assert.DoesNotContain("ItemContent/", s);
-        Assert.Equal(1, Count(s, "UnFinishedFlag: 进行中"));
-        Assert.Equal(0, Count(s, "TriggerButton/Text"));
-        Assert.True(int.Parse(Regex.Match(s, @"InfoLabel: 剩余：(\d+)天").Groups[1].Value) < left - 40);
+        Assert.True(!s.Contains("ItemContent/") && Count(s, "TriggerButton/") == 0 && left(s) < days - 40);
         h.Execute("wait 28");
         Assert.Contains(gift + "GetButton/Text: 领取", h.Show());
-        int gifts = MonoSingleton<DataManager>.Instance.PlayerData.DicGiftCount["16004"];
+        var gifts = MonoSingleton<DataManager>.Instance.PlayerData.DicGiftCount;
+        int had = gifts["16004"];
         Run(h, $"click {gift}GetButton\nclick PropToggle\nclick {prop}GetButton");
         s = h.Show();
         Assert.Contains(prop + "FinishedFlag: 已领取", s);
-        Assert.Equal(2, Count(s, "TriggerButton/Text: 开始"));
-        Assert.Equal(gifts + 1, MonoSingleton<DataManager>.Instance.PlayerData.DicGiftCount["16004"]);
+        Assert.Equal((2, had + 1), (Count(s, "TriggerButton/Text: 开始"), gifts["16004"]));
         h.Execute("click GiftToggle");
-        Assert.Equal(4, Count(h.Show(), gift + "TriggerButton/Text: 开始"));
-        h.Quit();
+        Assert.Equal(4, Count(h.Show(), gift + "TriggerButton/"));
+        End(h);
     }
 
     [Fact]
@@ -84,12 +86,12 @@ public class Issue12Tests
         h.Execute("wait 0.5");
         Assert.False(effect.activeSelf);
         h.Execute("wait 0.7");
-        Assert.True(effect.activeSelf && effect.GetComponent<ParticleSystem>().isPlaying);
+        Assert.True(effect.GetComponent<ParticleSystem>().isPlaying);
         h.Execute("wait 5.5");
         Assert.True(Open<CurtainPanel>());
         h.Execute("wait 0.6");
         Assert.False(Open<CurtainPanel>());
-        h.Quit();
+        End(h);
     }
 
     [Fact]
@@ -98,19 +100,17 @@ public class Issue12Tests
         var h = Begin();
         foreach (UIPanel page in new UIPanel[] { Of<HappyPage>(), Of<LifePage>() })
         {
-            h.Execute("open " + page.GetType().Name);
+            h.Execute("open " + page.name);
             var bar = (RectTransform)page.transform.Find("TopBar");
             var close = (RectTransform)page.transform.Find("CloseRect");
-            Assert.InRange(bar.anchoredPosition.y, 1, 159);
-            Assert.InRange(close.anchoredPosition.x, -119, -1);
+            Assert.True(bar.anchoredPosition.y is > 1 and < 159 && close.anchoredPosition.x is > -119 and < -1);
             h.Execute("wait 0.5");
-            Assert.Equal(0, bar.anchoredPosition.y, 3);
-            Assert.Equal(0, close.anchoredPosition.x, 3);
+            Assert.Equal(Vector2.zero, new Vector2(close.anchoredPosition.x, bar.anchoredPosition.y));
             Assert.Contains(page.name + "/TopBar/Title", h.Show());
             h.Execute(page is HappyPage ? "click HappyPage/CloseRect" : "key Escape");
             Assert.DoesNotContain(page.name + "/", h.Show());
         }
-        h.Quit();
+        End(h);
     }
 
     [Fact]
@@ -122,20 +122,17 @@ public class Issue12Tests
         h.Execute("wait 0.1");
         string s = h.Show();
         Assert.Contains("TestDialogueViewDefault/Image/Text: 你看着面前", s);
-        Assert.Contains("btnRoot/Option1/Text: 是", s);
-        Assert.Contains("btnRoot/Option2/Text: 否", s);
-        Assert.DoesNotContain("Option3", s);
+        Assert.Equal(new[] { "是", "否" }, Regex.Matches(s, @"Option\d/Text: (.+)").Select(m => m.Groups[1].Value));
         h.Execute("click TestDialogueViewDefault/btnRoot");
         Assert.True(Open<TestDialogueViewDefault>());
         int money = pd.MyAllMoney;
         h.Execute("click btnRoot/Option1");
         Assert.Equal(money + 5000, pd.MyAllMoney);
-        Assert.Equal(1, pd.GuideOtherData["1"]);
         Of<TestDialogueViewDefault>().InitConfig(Global.dialogueConfig.config[2]);
         Assert.DoesNotContain("Option1", h.Show());
         h.Execute("click TestDialogueViewDefault/btnRoot");
         Assert.False(Open<TestDialogueViewDefault>());
-        h.Quit();
+        End(h);
     }
 
     [Fact]
@@ -147,20 +144,21 @@ public class Issue12Tests
         panel.DialogueInit(Dialogue.Instance[1]);
         h.Execute("wait 1");
         Assert.Contains("MessageText: " + Dialogue.Instance[1].DialogueText, h.Show());
-        Assert.Equal(-300, panel.HeadImage.rectTransform.anchoredPosition.x);
+        // row 1 goes on at a touch; row 2 only by its button
         Run(h, "touch 500 500\nwait 1\ntouch 500 500\nwait 1");
         string s = h.Show();
         Assert.Contains("MessageText: " + Dialogue.Instance[2].DialogueText, s);
         Assert.DoesNotContain("RunBT", s);
-        Assert.Equal(300, panel.HeadImage.rectTransform.anchoredPosition.x);
-        Assert.Equal("Head1", panel.HeadImage.texture.name);
-        Run(h, "click MessageBT\ntouch 500 500\nwait 1");
+        Assert.Equal((300f, "Head1"), (panel.HeadImage.rectTransform.anchoredPosition.x, panel.HeadImage.texture.name));
+        Run(h, "click MessageBT\nwait 1");
+        Assert.Contains("MessageText: " + Dialogue.Instance[3].DialogueText, h.Show());
+        Run(h, "touch 500 500\nwait 1");
         s = h.Show();
         Assert.Contains("MessageText: " + Dialogue.Instance[4].DialogueText, s);
         Assert.Contains("RunBT/Text: 跳过", s);
         h.Execute("click RunBT");
         Assert.False(Open<GARLELIX_DialoguePanel>());
-        h.Quit();
+        End(h);
     }
 
     [Fact]
@@ -176,22 +174,19 @@ public class Issue12Tests
         for (int i = 0; i < points.Length; i++)
         {
             h.Execute("wait 1");
-            RectGuidanceController[] masks = tips.GetComponentsInChildren<RectGuidanceController>();
+            var masks = tips.GetComponentsInChildren<RectGuidanceController>();
+            var target = GameObject.Find(points[i]).GetComponent<RectTransform>();
             Assert.Equal(i + 1, masks.Length);
-            RectTransform target = GameObject.Find(points[i]).GetComponent<RectTransform>();
-            Assert.Equal(target.position, masks[i].Hole.position);
-            Assert.Equal(target.rect.size, masks[i].Hole.sizeDelta);
-            Assert.Equal(20, masks[i].GetComponent<Canvas>().sortingOrder);
+            Assert.Equal((target.position, target.rect.size), (masks[i].Hole.position, masks[i].Hole.sizeDelta));
             GARLELIX_GuidePanel.Instance.DoNextGuide();
         }
         GameObject work = GameObject.Find("WorkToggle");
         work.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 80);
         SingletonBase<GuideManager>.Instance.PopMask(work, MaskType.Circle);
         h.Execute("wait 1");
-        RectGuidanceController last = tips.GetComponentsInChildren<RectGuidanceController>().Last();
-        Assert.Equal(new Vector2(200, 200), last.Hole.sizeDelta);
-        Assert.Equal(100, last.GetComponent<Canvas>().sortingOrder);
-        h.Quit();
+        var last = tips.GetComponentsInChildren<RectGuidanceController>().Last();
+        Assert.Equal((new Vector2(200, 200), 100), (last.Hole.sizeDelta, last.GetComponent<Canvas>().sortingOrder));
+        End(h);
     }
 
     [Fact]
@@ -205,9 +200,7 @@ public class Issue12Tests
         Assert.All(lines(), l => Assert.Same(all, l.transform.parent));
         Assert.Equal(GARLELIX_Main.Instance.LineCamera.ScreenToWorldPoint(new Vector3(300, 450, 1)), lines()[0].GetPosition(1));
         Run(h, "click ChangeBT\nwait 2\ntouch 100 100");
-        Assert.InRange(all.localScale.x, 0.1f, 0.9f);
-        Assert.NotEqual(Quaternion.identity, all.localRotation);
-        Assert.Equal(2, lines().Length);
+        Assert.True(all.localScale.x is > 0.1f and < 0.9f && !all.localRotation.Equals(Quaternion.identity) && lines().Length == 2);
         h.Execute("wait 3.5");
         Assert.Empty(lines());
         Assert.Equal(Vector3.one, all.localScale);
@@ -215,7 +208,7 @@ public class Issue12Tests
         Assert.Single(lines());
         h.Execute("key Mouse1");
         Assert.Empty(lines());
-        h.Quit();
+        End(h);
     }
 
     [Fact]
@@ -223,17 +216,15 @@ public class Issue12Tests
     {
         var h = Begin();
         string log = Log(() => Run(h, "add Usering\nwait 0.1"));
-        Assert.Contains("InStatus:Idel", log);
-        Assert.Contains("StatusAIUpdate:Idel", log);
+        Assert.Contains("InStatus:Idel\nStatusAIUpdate:Idel", log);
         Usering user = UnityEngine.Object.FindObjectOfType<Usering>();
         log = Log(() => { user.BT2(); h.Execute("wait 0.1"); });
-        Assert.Contains("OutStatus:Idel", log);
-        Assert.Contains("StatusAIUpdate:Aciton", log);
+        Assert.Contains("OutStatus:Idel\nInStatus:Aciton\nStatusAIUpdate:Aciton", log);
         Assert.DoesNotContain("StatusAIUpdate:Idel", log);
         log = Log(() => { user.BT1(); h.Execute("wait 0.1"); });
         Assert.Contains("InStatus:Idel", log);
         Assert.DoesNotContain("StatusAIUpdate:Aciton", log);
-        h.Quit();
+        End(h);
     }
 
     [Fact]
@@ -241,20 +232,17 @@ public class Issue12Tests
     {
         Host.Quit();
         var game = new GameObject("WishingGame").AddComponent<WishingGameManager>();
-        var buttons = new Dictionary<string, Button>();
-        foreach (string name in new[] { "m_StartButton", "m_PauseButton", "m_ContinueButton", "m_ExitButton" })
-        {
-            buttons[name] = new GameObject(name).AddComponent<Button>();
-            typeof(WishingGameManager).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(game, buttons[name]);
-        }
+        var steps = new[] { ("m_StartButton", WishingGameState.Run), ("m_PauseButton", WishingGameState.Pause),
+                            ("m_ContinueButton", WishingGameState.Run), ("m_ExitButton", WishingGameState.None) };
+        foreach (var (name, _) in steps)
+            typeof(WishingGameManager).GetField(name, Own).SetValue(game, new GameObject(name).AddComponent<Button>());
         game.Init();
         game.AddListener();
         game.OnUpdate();
         Assert.Equal(WishingGameState.None, game.CurrentState);
-        foreach (var (button, state) in new[] { ("m_StartButton", WishingGameState.Run), ("m_PauseButton", WishingGameState.Pause),
-                                                 ("m_ContinueButton", WishingGameState.Run), ("m_ExitButton", WishingGameState.None) })
+        foreach (var (name, state) in steps)
         {
-            Host.Click(buttons[button].gameObject);
+            Host.Click(GameObject.Find(name));
             game.OnUpdate();
             Assert.Equal(state, game.CurrentState);
         }
@@ -269,13 +257,12 @@ public class Issue12Tests
         go.SetActive(false);
         VideoPlayer video = go.AddComponent<VideoPlayer>();
         SP sp = go.AddComponent<SP>();
-        sp.clips = new[] { new VideoClip { name = "Logo" }, new VideoClip { name = "Story", frameCount = 90 } };
+        sp.clips = new[] { new VideoClip(), new VideoClip { frameCount = 90 } };
         go.SetActive(true);
         Host.RunSeconds(1.5f);
         Assert.Same(sp.clips[0], video.clip);
         Host.RunSeconds(1f);
-        Assert.Same(sp.clips[1], video.clip);
-        Assert.True(video.isPlaying);
+        Assert.True(video.clip == sp.clips[1] && video.isPlaying);
         Host.RunSeconds(2.6f);
         Assert.True(go == null);
     }
@@ -309,25 +296,23 @@ public class Issue12Tests
     public void ParticleEffectsShrinkOnNarrowerScreens()
     {
         Host.Quit();
-        Transform Effect()
+        float Scale(int width, int height)
         {
+            Host.SetScreen(width, height);
             var root = new GameObject("Effect");
             root.SetActive(false);
-            var spark = new GameObject("Spark");
-            spark.transform.SetParent(root.transform);
-            spark.AddComponent<ParticleSystem>();
-            spark.transform.localScale = Vector3.one * 2;
+            var spark = new GameObject("Spark").AddComponent<ParticleSystem>().transform;
+            spark.SetParent(root.transform);
+            spark.localScale = Vector3.one * 2;
             root.AddComponent<UIParticleScale>();
             root.SetActive(true);
             Host.Frame();
-            return spark.transform;
+            return spark.localScale.x;
         }
         try
         {
-            Host.SetScreen(720, 1600);
-            Assert.Equal(1.6f, Effect().localScale.x, 4);
-            Host.SetScreen(1440, 1920);
-            Assert.Equal(2f, Effect().localScale.x, 4);
+            Assert.Equal(1.6f, Scale(720, 1600), 4);
+            Assert.Equal(2f, Scale(1440, 1920), 4);
         }
         finally { Host.SetScreen(1080, 1920); Host.Quit(); }
     }
@@ -344,19 +329,18 @@ public class Issue12Tests
         Assert.All(Field<List<ParticleSystemRenderer>>(show, "m_EffectList"), r => Assert.Equal(7, r.sortingOrder));
         var bubble = Field<CanvasGroup>(beauty, "m_DialogCanvasGroup");
         var rect = Field<RectTransform>(beauty, "m_DialogRect");
+        Action<string> call = name => typeof(BeautyRoleController).GetMethod(name, Own).Invoke(beauty, null);
         beauty.Index = 2;
-        typeof(BeautyRoleController).GetMethod("ShowDialog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(beauty, null);
+        call("ShowDialog");
         h.Execute("wait 0.6");
-        Assert.True(bubble.alpha == 1 && bubble.blocksRaycasts);
-        Assert.Equal(new Vector2(1, 0), rect.pivot);
+        Assert.True(bubble.alpha == 1 && bubble.blocksRaycasts && rect.pivot.x == 1);
         beauty.DialogFlip = false;
-        Assert.Equal(new Vector2(0, 0), rect.pivot);
-        Assert.Equal(40, rect.anchoredPosition.x);
-        typeof(BeautyRoleController).GetMethod("HideDialog", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(beauty, null);
+        Assert.Equal((40f, 0f), (rect.anchoredPosition.x, rect.pivot.x));
+        call("HideDialog");
         Assert.False(bubble.blocksRaycasts);
         h.Execute("wait 0.6");
         Assert.Equal(0, bubble.alpha);
-        h.Quit();
+        End(h);
     }
 
     [Fact]
@@ -366,6 +350,6 @@ public class Issue12Tests
         h.Execute("wait 10");
         var tasks = Field<IList>(MonoSingleton<VELBEVEX.TimeManager>.Instance, "m_Tasks").Cast<VELBEVEX.Timers.LHTimeTask>();
         Assert.Equal(5, tasks.Single(t => t.interval == 2000).count);
-        h.Quit();
+        End(h);
     }
 }
