@@ -34,10 +34,6 @@ public class UIPanel : UIBase
     internal void InitUI()
     {
         m_CanvasGroup = GetComponent<CanvasGroup>();
-        if (m_CanvasGroup == null)
-        {
-            m_CanvasGroup = gameObject.AddComponent<CanvasGroup>();
-        }
         SetVisible(false);
         foreach (Button button in m_CloseButtonList)
         {
