@@ -2,7 +2,7 @@ using System.IO;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
-public class Issue6Tests
+public class MainStartTests
 {
     static string SaveFile(Play p) => Path.Combine(p.Data, "PlayerData.json");
 

@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Companions and gifts, and the account book.
 /// </summary>
-public class Issue10Tests
+public class CompanionAndAccountBookTests
 {
     const string Start = "wait 1\nclick StartGameButton\nwait 3\nclick ConfirmButton\nwait 2\n";
 

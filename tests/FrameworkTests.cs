@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>
 /// The game's framework rules that the jobs rest on, in-process through the stand-in's frames.
 /// </summary>
-public class Issue4Tests
+public class FrameworkTests
 {
     static T Manager<T>() where T : MonoSingleton<T> => MonoSingleton<T>.CreateInstance(null);
 

@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// The story guide and its dialogues.
 /// </summary>
-public class Issue7Tests
+public class StoryGuideTests
 {
     const string Start = "wait 1\nclick StartGameButton\nwait 4\n";
 

@@ -10,7 +10,7 @@ using Xunit;
 /// The tables' reading rules. Table rules run on data the test writes, in a fresh copy of the game
 /// (its own load context, so its statics and data folder are its own).
 /// </summary>
-public class Issue5Tests
+public class TableTests
 {
     class Fresh : AssemblyLoadContext
     {

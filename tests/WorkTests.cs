@@ -9,7 +9,7 @@ using Xunit;
 /// <summary>
 /// Work: the work map, jobs and their conditions, the side-job rule and the daily check.
 /// </summary>
-public class Issue8Tests
+public class WorkTests
 {
     // A returning player (named, guides done) whose save the test edits first.
     static Play Player(Action<JsonObject> edit)

@@ -6,7 +6,7 @@ using Xunit;
 /// The three shops (houses, food, clothes) opened from WorkPage, their viewers, and the record of
 /// the dearest goods.
 /// </summary>
-public class Issue9Tests
+public class ShopTests
 {
     // A new player reaches WorkPage with the guide's letter put away.
     const string ToWorkPage = "wait 1\nclick StartGameButton\nwait 3\nclick ConfirmButton\nwait 1\nclick WorkToggle\nwait 2\nclick CheckEventButton\nwait 1\n";

@@ -3,7 +3,7 @@ using Xunit;
 /// <summary>
 /// The second start, GARLELIX_Main, through the example.
 /// </summary>
-public class Issue11Tests
+public class SecondStartTests
 {
     const string Top = "GameRoot/Layer1/GARLELIX_MainPanel/TopBg/";
 

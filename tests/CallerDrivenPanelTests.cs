@@ -12,7 +12,7 @@ using Xunit;
 
 // Panels and components that no script opens: the example (in this process) opens or adds them; where
 // only a caller can drive one, the test does the caller's part.
-public class Issue12Tests
+public class CallerDrivenPanelTests
 {
     const BindingFlags Own = BindingFlags.Instance | BindingFlags.NonPublic;
 
