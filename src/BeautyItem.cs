@@ -89,6 +89,7 @@ public class BeautyItem : UIItem
         this.m_NameGroup.SetActive(true);
         this.m_HeartIcon.gameObject.SetActive(true);
         this.m_LockIcon.gameObject.SetActive(false);
+        this.m_UnKnownFlag.SetActive(false);
 
 
         this.m_NameLabel.text = this.Current.RedFaceName;
@@ -107,6 +108,7 @@ public class BeautyItem : UIItem
         this.Current = redFaceRow;
         this.m_NameGroup.SetActive(true);
         this.m_LockIcon.gameObject.SetActive(true);
+        this.m_UnKnownFlag.SetActive(false);
         this.m_NameLabel.text = this.Current.RedFaceName;
         this.m_NameLabel.color = this.m_ShowColor;
 

@@ -43,10 +43,8 @@ public class ConditionFunc : SingletonBase<ConditionFunc> {
         m_ConditionActionDic.Add(ConditionType.HappMoreThan, MoreMood);
         m_ConditionActionDic.Add(ConditionType.HappLessThan, LessMood);
 
-        // Both life conditions are mapped to LessMood, so they return the same result as the
-        // mood-below check.
-        m_ConditionActionDic.Add(ConditionType.LifeMoreThan, LessMood);
-        m_ConditionActionDic.Add(ConditionType.LifeLessThan, LessMood);
+        m_ConditionActionDic.Add(ConditionType.LifeMoreThan, MoreLife);
+        m_ConditionActionDic.Add(ConditionType.LifeLessThan, LessLife);
 
         m_ConditionActionDic.Add(ConditionType.WorkMoreThan, MoreWork);
         m_ConditionActionDic.Add(ConditionType.FoodMoreThan, MoreFood);
@@ -100,6 +98,15 @@ public class ConditionFunc : SingletonBase<ConditionFunc> {
     private bool LessMood(List<int> TrageNum, List<int> param2)
     {
         return true;
+    }
+    // AddLifeValue keeps the life value in MoodValue.
+    private bool MoreLife(List<int> TrageNum, List<int> param2)
+    {
+        return MonoSingleton<DataManager>.GetSingleton().PlayerData.MoodValue >= TrageNum[0];
+    }
+    private bool LessLife(List<int> TrageNum, List<int> param2)
+    {
+        return MonoSingleton<DataManager>.GetSingleton().PlayerData.MoodValue < TrageNum[0];
     }
     private bool MoreWork(List<int> TrageNum, List<int> param2)
     {
@@ -277,7 +284,7 @@ public class ConditionFunc : SingletonBase<ConditionFunc> {
     {
         foreach (KeyValuePair<int, List<int>> item in param)
         {
-            if (!Invoke(item.Key, item.Value))
+            if (!Invoke(item.Key, item.Value, param2))
                 return false;
         }
         return true;

@@ -33,9 +33,7 @@ public class DataManager : MonoSingleton<DataManager>
         Debug.Log("PlayerData.MyAllMoney====>" + PlayerData.MyAllMoney);
         // Return value is discarded, so this only logs the would-be timestamped save path.
         CunDangFileTime();
-        // Scans every .json save. Each pass goes through InitPlayerData, which overwrites
-        // m_PlayerData, so after startup the current data is whichever file was read last, not
-        // necessarily CurrentPath.
+        // Scans every .json save; the data read from CurrentPath stays the current data.
         CheckFileAndShow();
     }
 
@@ -54,9 +52,9 @@ public class DataManager : MonoSingleton<DataManager>
     }
 
     /// <summary>
-    /// A missing file creates defaults; unparsable JSON is logged and replaced by defaults,
-    /// overwriting the broken file. Valid JSON without a "PlayerData" key falls through and returns
-    /// null without touching m_PlayerData.
+    /// A missing file creates defaults; unparsable JSON is logged and gives defaults in memory,
+    /// leaving the broken file as it is. Valid JSON without a "PlayerData" key falls through and
+    /// returns null without touching m_PlayerData.
     /// </summary>
     private PlayerData InitPlayerData(string FullName)
     {
@@ -82,7 +80,9 @@ public class DataManager : MonoSingleton<DataManager>
             catch (Exception e)
             {
                 Debug.Log(e.ToString());
-                return CreatePlayerData(FullName);
+                m_PlayerData = new PlayerData();
+                m_PlayerData.CreatOneInit();
+                return m_PlayerData;
             }
         }
 
@@ -122,6 +122,7 @@ public class DataManager : MonoSingleton<DataManager>
         }
         DirectoryInfo directoryInfo = new DirectoryInfo(pathStr);
         FileInfo[] files = directoryInfo.GetFiles("*", SearchOption.AllDirectories);
+        PlayerData current = m_PlayerData;
 
         foreach (FileInfo file in files)
         {
@@ -133,6 +134,7 @@ public class DataManager : MonoSingleton<DataManager>
                 m_PlayerAllData.Add(file.FullName, pd);
             }
         }
+        m_PlayerData = current;
 
         return PlayerAllData;
     }

@@ -29,9 +29,7 @@ partial class DialogueModelManager : SingletonBase<DialogueModelManager>
     //点击
     public void Click(DialogueInfoConfig config, int optionid, List<int> param = null)
     {
-        // The param list is not passed on here, so the condition is checked with a null param even
-        // if param was given.
-        if (!CanClick(config, optionid))
+        if (!CanClick(config, optionid, param))
         {
             return;
         }

@@ -21,7 +21,7 @@ public class DialogueViewManager : SingletonBase<DialogueViewManager>
     System.Type curType;
     /// <summary>
     /// Only the picture-book guide type maps to a panel, and the opened panel receives the whole
-    /// config row.
+    /// config row; a row of another type opens nothing.
     /// </summary>
     public void CheckEvent(int id)
     {
@@ -34,7 +34,7 @@ public class DialogueViewManager : SingletonBase<DialogueViewManager>
                 break;
         }
 
-        if (curType == null)
+        if (curType == null && type != null)
         {
             //开启绘本UI
             (SingletonBase<UIManager>.Instance.

@@ -54,9 +54,8 @@ public class EffectManager : MonoSingleton<EffectManager>
             effect = m_EffectDic[effectName].Dequeue();
         }
 
-        // The sorting order is set on every particle renderer under the manager, which includes
-        // all pooled effects.
-        ParticleSystemRenderer[] particleSystemRenderer = this.GetComponentsInChildren<ParticleSystemRenderer>();
+        // The sorting order is set on the particle renderers of this effect only.
+        ParticleSystemRenderer[] particleSystemRenderer = effect.GetComponentsInChildren<ParticleSystemRenderer>(true);
         foreach (var item in particleSystemRenderer)
         {
             item.sortingOrder = layer;

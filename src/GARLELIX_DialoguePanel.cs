@@ -67,14 +67,14 @@ public class GARLELIX_DialoguePanel : UIPanel
 	}
 
 	/// <summary>
-	/// With close type 0, any touch or left click anywhere advances the dialogue; type 1 advances
+	/// With close type 0, a new touch or left click anywhere advances the dialogue; type 1 advances
 	/// only through MessageBT.
 	/// </summary>
 	private void Update ()
 	{
 		if(DialogueCloseTYype == 0)
 		{
-			if (Input.touchCount > 0 || Input.GetMouseButtonDown(0))
+			if (Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Began || Input.GetMouseButtonDown(0))
 			{
 				NextDia();
 			}

@@ -63,7 +63,9 @@ public class GARLELIX_DrawPanel : UIPanel
 	{
 		// Drawing is blocked while the lines spin and shrink; ReSetDrawLine turns it back on.
 		DrawLine.instance.CanDrawBool = false;
-		// SetLoops(-1) repeats the spin forever, so only the Pause in ReSetDrawLine stops it.
+		// SetLoops(-1) repeats the spin forever, so only a Kill stops it; a second press kills the first tweens.
+		tweener?.Kill();
+		tweener2?.Kill();
 		tweener = GARLELIX_Main.Instance.AllLineT.transform.DOLocalRotate(new Vector3(0, 0, -360), 1, RotateMode.FastBeyond360).SetLoops(-1).SetEase(Ease.Linear);
 		tweener2 = GARLELIX_Main.Instance.AllLineT.transform.DOScale(new Vector3(0, 0, 1), 5);
 		// The 5 second shrink to zero scale ends the animation and resets the drawing.
@@ -78,11 +80,11 @@ public class GARLELIX_DrawPanel : UIPanel
 		DrawLine.instance.CanDrawBool = true;
 		if (tweener != null)
 		{
-			tweener.Pause();
+			tweener.Kill();
 		}
 		if (tweener2 != null)
 		{
-			tweener2.Pause();
+			tweener2.Kill();
 		}
 		// Zero-duration tweens put scale and rotation back to identity at once.
 		GARLELIX_Main.Instance.AllLineT.transform.DOScale(Vector3.one,0);

@@ -99,7 +99,7 @@ internal class GameEventManager : SingletonBase<GameEventManager>
         {
             return null;
         }
-        var list = GetEventConfigByType(type);
+        var list = GetEventConfigByType(type, param);
 
         var eventConfit = list.RandomDrawing();
 
@@ -166,7 +166,7 @@ internal class GameEventManager : SingletonBase<GameEventManager>
         }
         var eventConfit = GetTriggerEventConfigByType(type, param);
         if (eventConfit == null) return;
-        EventCompletionFunc.Invoke(eventConfit.EventCompletion);
+        EventCompletionFunc.Invoke(eventConfit.EventCompletion, param);
         ResetBtnEventPR(type);
     }
 

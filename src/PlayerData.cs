@@ -763,9 +763,8 @@ public class PlayerData
 
 
     /// <summary>
-    /// The id of the item being replaced is compared with the id of the new item, and the record is
-    /// stored only when the old id is greater. So the record is updated when moving to a lower id,
-    /// and it stores the old id.
+    /// The id of the new item is compared with the recorded one, and the record is stored when
+    /// there is none yet or the new id is greater, so it keeps the highest id ever held.
     /// </summary>
     public void SetMaxWork(GoodsType Kye, int id, int CurrentID)
     {
@@ -776,10 +775,10 @@ public class PlayerData
             m_DicMaxGoods = new Dictionary<string, MaxGoods>();
         }
 
-        if (id > CurrentID)
+        if (!m_DicMaxGoods.ContainsKey(key) || CurrentID > m_DicMaxGoods[key].MaxValue)
         {
             MaxGoods mw = new MaxGoods();
-            mw.MaxValue = id;
+            mw.MaxValue = CurrentID;
             mw.TimeData = GetDataTime();
             if (m_DicMaxGoods.ContainsKey(key))
             {
@@ -806,7 +805,6 @@ public class PlayerData
     /// </summary>
     public void SetCurrentWork(WorkRow wr)
     {
-        // This must run before m_CurrentWorkID is overwritten, because it reads the previous id.
         SetMaxWork(GoodsType.GoodWork, m_CurrentWorkID, wr.Index);
         m_CurrentWorkID = wr.Index;
         SetWorkMoney(wr.WorkMake);

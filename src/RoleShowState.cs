@@ -28,6 +28,7 @@ public class RoleShowState : StateBase<RoleState, RoleController>
     {
         m_StateMachine.Context.DragonBone.animation.Stop(m_StateMachine.Context.GetAnimationName(RoleState.Show));
         // Stopped and hidden so an interrupted entrance leaves no effect running.
+        Utils.CancelDelay(this, m_TimeID);
         m_Effect?.Stop();
         m_Effect?.gameObject.SetActive(false);
     }

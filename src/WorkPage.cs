@@ -210,9 +210,8 @@ public class WorkPage : UIPanel
 		{
 			// Lerp by Time.deltaTime eases the fill toward its target instead of jumping to it.
 			LoadImage.fillAmount = Mathf.Lerp(LoadImage.fillAmount, 1f - MathDay / ResidueDay, Time.deltaTime);
-			// The fill restarts only on an exact 1, reached when the target is 1 at month end and
-			// the Lerp closes the gap.
-			if (LoadImage.fillAmount == 1f)
+			// The Lerp only nears its target, so the fill restarts once it is within 0.01 of full.
+			if (LoadImage.fillAmount >= 0.99f)
 			{
 				SetTime();
 				Utils.PlayAudio(this, AudioName.金币获取1);

@@ -144,6 +144,9 @@ public class CallerDrivenPanelTests
         panel.DialogueInit(Dialogue.Instance[1]);
         h.Execute("wait 1");
         Assert.Contains("MessageText: " + Dialogue.Instance[1].DialogueText, h.Show());
+        // a finger already on the screen does not go on; a new touch does
+        Run(h, "drag 500 500\nwait 1");
+        Assert.Contains("MessageText: " + Dialogue.Instance[1].DialogueText, h.Show());
         // row 1 goes on at a touch; row 2 only by its button
         Run(h, "touch 500 500\nwait 1\ntouch 500 500\nwait 1");
         string s = h.Show();
@@ -158,6 +161,17 @@ public class CallerDrivenPanelTests
         Assert.Contains("RunBT/Text: 跳过", s);
         h.Execute("click RunBT");
         Assert.False(Open<GARLELIX_DialoguePanel>());
+        End(h);
+    }
+
+    [Fact]
+    public void ADialogueRowOfATypeWithNoViewOpensNothing()
+    {
+        var h = Begin();
+        Global.dialogueConfig.config[99] = new DialogueInfoConfig { id = 99, type = (int)DialogueViewType.Select, content = "选" };
+        try { MonoSingleton<EventCenterManager>.Instance.BroadCastEvent(EventType.OpenDialogueView, 99); }
+        finally { Global.dialogueConfig.config.Remove(99); }
+        Assert.DoesNotContain("GuideDialogPanel", h.Show());
         End(h);
     }
 
@@ -208,6 +222,11 @@ public class CallerDrivenPanelTests
         Assert.Single(lines());
         h.Execute("key Mouse1");
         Assert.Empty(lines());
+        // a second press before the first shrink ends leaves no spin behind
+        Run(h, "click ChangeBT\nwait 1\nclick ChangeBT\nwait 5.5");
+        Quaternion still = all.localRotation;
+        h.Execute("wait 0.5");
+        Assert.Equal((Vector3.one, still), (all.localScale, all.localRotation));
         End(h);
     }
 

@@ -100,6 +100,20 @@ public class MainStartTests
     }
 
     [Fact]
+    public void OnlyTheCurrentSaveIsLoadedAndOtherFilesAreLeftAsTheyAre()
+    {
+        var p = NewSave(pd => pd["m_PlayerName"] = "李逍遥");
+        // an older save one folder down is read after the current one
+        Directory.CreateDirectory(Path.Combine(p.Data, "old"));
+        File.WriteAllText(Path.Combine(p.Data, "old", "PlayerData.json"), File.ReadAllText(SaveFile(p)).Replace("李逍遥", "王小虎"));
+        File.WriteAllText(Path.Combine(p.Data, "Notes.json"), "{ not json");
+        p.Run("wait 1\nclick StartGameButton\nwait 3\nshow\n");
+        Assert.Contains("NameLabel: 李逍遥", p.Output);
+        Assert.Contains("\"m_PlayerName\":\"李逍遥\"", File.ReadAllText(SaveFile(p)));
+        Assert.Equal("{ not json", File.ReadAllText(Path.Combine(p.Data, "Notes.json")));
+    }
+
+    [Fact]
     public void PlayerDataClockRules()
     {
         var pd = new PlayerData();

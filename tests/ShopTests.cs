@@ -83,23 +83,27 @@ public class ShopTests
     }
 
     [Fact]
-    public void SetMaxWorkRecordsTheReplacedGoodsOnlyOnAMoveToCheaperOnesEachTypeApart()
+    public void SetMaxWorkKeepsTheDearestGoodsEverHeldEachTypeApart()
     {
         var pd = new PlayerData();
         pd.SetCurrentHouse(new HouseRow { ID = 14001, HouseExpend = 500 });
+        Assert.Equal(14001, pd.DicMaxGoods["GoodsHouse"].MaxValue);
         pd.SetCurrentHouse(new HouseRow { ID = 14003, HouseExpend = 8000 });
-        Assert.Empty(pd.DicMaxGoods);
+        Assert.Equal(14003, pd.DicMaxGoods["GoodsHouse"].MaxValue);
 
+        // two moves down, then one up that stays below the record
+        pd.SetCurrentHouse(new HouseRow { ID = 14001, HouseExpend = 500 });
+        pd.SetCurrentHouse(new HouseRow { ID = 14000, HouseExpend = 100 });
         pd.SetCurrentHouse(new HouseRow { ID = 14002, HouseExpend = 2000 });
         pd.SetCurrentFood(new FoodRow { Index = 11004, FoodExpend = 6000 });
         pd.SetCurrentFood(new FoodRow { Index = 11001, FoodExpend = 300 });
-        // 13001 is what a new player wears, so a first buy is a move up
         pd.SetCurrentClothes(new ClothesRow { Index = 13002, ClothesExpend = 1000 });
 
-        Assert.Equal(new[] { "GoodsHouse", "GoodFood" }, pd.DicMaxGoods.Keys);
+        Assert.Equal(new[] { "GoodsHouse", "GoodFood", "GoodClothes" }, pd.DicMaxGoods.Keys);
         Assert.Equal(14003, pd.DicMaxGoods["GoodsHouse"].MaxValue);
         Assert.Equal(pd.GetDataTime(), pd.DicMaxGoods["GoodsHouse"].TimeData);
         Assert.Equal(11004, pd.DicMaxGoods["GoodFood"].MaxValue);
+        Assert.Equal(13002, pd.DicMaxGoods["GoodClothes"].MaxValue);
         Assert.Equal(14002, pd.CurrentHouseID);
         Assert.Equal((-2000, -300, -1000), (pd.HouseZhiChuMoney, pd.FoodZhiChuMoney, pd.ClothesZhiChuMoney));
     }

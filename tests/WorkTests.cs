@@ -110,6 +110,9 @@ public class WorkTests
         Assert.True(ConditionFunc.Invoke(140, L(14001)));
         Assert.False(ConditionFunc.Invoke(140, L(14002)));
         Assert.False(ConditionFunc.Invoke(999, L(1)));
+        // Life above and below compare the life value
+        Assert.Equal((true, false), (ConditionFunc.Invoke(5, L(pd.MoodValue)), ConditionFunc.Invoke(5, L(pd.MoodValue + 1))));
+        Assert.Equal((false, true), (ConditionFunc.Invoke(6, L(pd.MoodValue)), ConditionFunc.Invoke(6, L(pd.MoodValue + 1))));
 
         // Money alone never drops a job; any other lost condition does.
         pd.SetCurrentWork(Work.Instance[3002]);
