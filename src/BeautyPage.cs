@@ -43,8 +43,8 @@ public class BeautyPage:UIPanel
         CreatView();
         ButtonAdd();
         rc = Misc.findChild(this.transform, "BackGround").GetComponent<RectTransform>();
-        // The background tweens to this y on open: its authored y minus half of setarea().
-        moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().setarea()/2;
+        // The background tweens to this y on open: its authored y minus half of GetUnsafeAreaHeight().
+        moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().GetUnsafeAreaHeight()/2;
         RedFaceDataOpen();
     }
 

@@ -44,7 +44,7 @@ public class ClothChoosePanel : UIPanel
     private Dictionary<int, ClothesRow> dicCR;
     private List<int> idLis;
     private int CurrentClickIndex;
-    private int CurrentClothesIndex;
+    private int CurrentClothesID;
 
     private ClothesRow CurrentCR;
     private GameObject ClothesModel;
@@ -76,12 +76,12 @@ public class ClothChoosePanel : UIPanel
         idLis.AddRange(UIManager.GetSingleton().GetScript<ClothPage>().idLis);
     }
 
-    public void SetCurrentID(int Index)
+    public void SetCurrentIndex(int Index)
     {
         this.CurrentClickIndex = Index;
         // Index is a position in idLis, not an outfit id; dicCR is then looked up by that id.
-        this.CurrentClothesIndex = idLis[Index];
-        CurrentCR = dicCR[CurrentClothesIndex];
+        this.CurrentClothesID = idLis[Index];
+        CurrentCR = dicCR[CurrentClothesID];
         Name.text = CurrentCR.ClothesName;
         CostNum.text = Utils.CoinToUnitCoin(CurrentCR.ClothesExpend) + "/月";
         if (ClothesModel != null)
@@ -112,7 +112,7 @@ public class ClothChoosePanel : UIPanel
         }
 
         // The outfit already worn shows the Use button instead of the buy button.
-        if (PD.CurrentClothesID == CurrentClothesIndex)
+        if (PD.CurrentClothesID == CurrentClothesID)
         {
             CostBtn.gameObject.SetActive(false);
             UseButton.gameObject.SetActive(true);
@@ -152,7 +152,7 @@ public class ClothChoosePanel : UIPanel
             CurrentClickIndex = 0;
         }
 
-        SetCurrentID(CurrentClickIndex);
+        SetCurrentIndex(CurrentClickIndex);
         Utils.PlayAudio(this, AudioName.点击音效);
     }
 
@@ -164,7 +164,7 @@ public class ClothChoosePanel : UIPanel
         {
             CurrentClickIndex = idLis.Count - 1;
         }
-        SetCurrentID(CurrentClickIndex);
+        SetCurrentIndex(CurrentClickIndex);
         Utils.PlayAudio(this, AudioName.点击音效);
     }
 
@@ -176,7 +176,7 @@ public class ClothChoosePanel : UIPanel
         MonoSingleton<EventCenterManager>.GetSingleton().BroadCastEvent(EventType.ChangeCloth,PD.CurrentClothesID);
         // The buttons are switched on PD's result, not assumed, so a buy that leaves
         // CurrentClothesID unchanged keeps the buy button.
-        if (PD.CurrentClothesID == CurrentClothesIndex)
+        if (PD.CurrentClothesID == CurrentClothesID)
         {
             CostBtn.gameObject.SetActive(false);
             UseButton.gameObject.SetActive(true);

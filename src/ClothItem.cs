@@ -67,7 +67,7 @@ public class ClothItem : UIItem
     }
 
 
-    public int GetCR()
+    public int GetClothesID()
     {
         return currentCR.Index;
     }
@@ -94,8 +94,8 @@ public class ClothItem : UIItem
 
         //打开需要的界面
         UIManager.GetSingleton().OpenPanel<ClothChoosePanel>(13);
-        // Must run after OpenPanel, because OnOpen copies idLis, which SetCurrentID indexes.
-        UIManager.GetSingleton().GetScript<ClothChoosePanel>().SetCurrentID(CurrentClickIndex);
+        // Must run after OpenPanel, because OnOpen copies idLis, which SetCurrentIndex indexes.
+        UIManager.GetSingleton().GetScript<ClothChoosePanel>().SetCurrentIndex(CurrentClickIndex);
         //根据本身的结构设置下标
     }
 

@@ -45,7 +45,7 @@ public class ClothPage : UIPanel
         Init();
         //读取完成，打开界面
         rc = Misc.findChild(this.transform, "BackGround").GetComponent<RectTransform>();
-        moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().setarea() / 2;
+        moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().GetUnsafeAreaHeight() / 2;
         // Called in OnInit and in OnOpen, so the order and indices always match the worn outfit.
         RefreshUi();
     }
@@ -112,11 +112,11 @@ public class ClothPage : UIPanel
         for (int i = 0; i < Content.transform.childCount; i++)
         {
             ClothItem c = Content.transform.GetChild(i).GetComponent<ClothItem>();
-            idLis.Add(c.GetCR());
+            idLis.Add(c.GetClothesID());
             c.SetIndex(StartNum);
             // Add throws on a duplicate key, so CheckIDs relies on each outfit id appearing once
             // among the children.
-            CheckIDs.Add(c.GetCR(),StartNum);
+            CheckIDs.Add(c.GetClothesID(),StartNum);
             StartNum += 1;
 
         }

@@ -73,7 +73,7 @@ public class CommonTopBar : MonoBehaviour
 
     }
 
-    private void bd()
+    private void RestoreMoneyLabelParent()
     {
         this.MoneyLabel.transform.parent = m_MoneyParent;
     }

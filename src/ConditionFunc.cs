@@ -202,7 +202,7 @@ public class ConditionFunc : SingletonBase<ConditionFunc> {
         // lis[0] is looked up in ClothPage.CheckIDs to get the panel index; an ID that is not in
         // that map throws.
         int index = SingletonBase<UIManager>.GetSingleton().GetScript<ClothPage>().CheckIDs[lis[0]];
-        SingletonBase<UIManager>.GetSingleton().GetScript<ClothChoosePanel>().SetCurrentID(index);
+        SingletonBase<UIManager>.GetSingleton().GetScript<ClothChoosePanel>().SetCurrentIndex(index);
     }
     public void HouseMoreThanBTdo(List<int> lis)
     {

@@ -31,7 +31,7 @@ public class ConditionUIText :SingletonBase<ConditionUIText>
             case ConditionType.WorkMoreThan:
                 // Work uses two parameters: value[0] is the work ID and value[1] is formatted as
                 // years.
-                Text_key = Work.Instance[value[0]].WorkName + "*" + Utils.CoinToYear(value[1]);
+                Text_key = Work.Instance[value[0]].WorkName + "*" + Utils.MonthToYear(value[1]);
                 break;
             case ConditionType.FoodMoreThan:
                 Text_key = Food.Instance[value[0]].FoodName;
@@ -73,7 +73,7 @@ public class ConditionUIText :SingletonBase<ConditionUIText>
                 // The panel must be opened before ClothPage's CheckIDs is read and
                 // ClothChoosePanel's index is set.
                 int index = SingletonBase<UIManager>.GetSingleton().GetScript<ClothPage>().CheckIDs[value[0]];
-                SingletonBase<UIManager>.GetSingleton().GetScript<ClothChoosePanel>().SetCurrentID(index);
+                SingletonBase<UIManager>.GetSingleton().GetScript<ClothChoosePanel>().SetCurrentIndex(index);
                 break;
             case ConditionType.HouseMoreThan:
                 break;

@@ -50,7 +50,7 @@ public static class ConstValue
     /// </summary>
     private static bool CheckStopGame()
     {
-        if (m_StopGameBool == 0)
+        if (m_StopGameCount == 0)
             return false;
         else
             return true;
@@ -60,7 +60,7 @@ public static class ConstValue
     /// </summary>
     public static void SetStopGame()
     {
-        m_StopGameBool++;
+        m_StopGameCount++;
     }
     /// <summary>
     /// 恢复暂停游戏值
@@ -69,7 +69,7 @@ public static class ConstValue
     {
         // Nothing stops the counter going below zero; an extra resume leaves it nonzero, so the
         // game counts as paused again.
-        m_StopGameBool--;
+        m_StopGameCount--;
     }
 
     /// <summary>
@@ -87,7 +87,7 @@ public static class ConstValue
     /// <summary>
     /// 暂停游戏记录值
     /// </summary>
-    private static int m_StopGameBool = 0;
+    private static int m_StopGameCount = 0;
 
 
     /// <summary>
@@ -101,7 +101,7 @@ public static class ConstValue
     /// <summary>
     /// 万倍价格
     /// </summary>
-    public const int ThousandTimesThan = 10000;
+    public const int TenThousandTimes = 10000;
     public const int BtnEventBasePR = 500;
 
 

@@ -44,7 +44,7 @@ public class ErrandItem : UIItem
         }
         NameLabel.text = CurrrentWR.WorkName;
         Content.text = CurrrentWR.WorkMessage;
-        // This label is overwritten below by CoinToYear, so only that formatted value is shown.
+        // This label is overwritten below by MonthToYear, so only that formatted value is shown.
         MonthLabel.text = PD.GetWorkTime(CurrrentWR.Index).ToString()+"月";
         SalaryLabel.text = Utils.CoinToUnitCoin(CurrrentWR.WorkMake) + "/月";
         Icon.sprite = AtlasMenager.GetSingleton().GetSprite(SpriteAtlaType.WorkIconAtlas, workRows.WorkIcon);
@@ -55,7 +55,7 @@ public class ErrandItem : UIItem
             TriggerButton.onClick.AddListener(TriggerBT);
             First = false;
         }
-        MonthLabel.text = Utils.CoinToYear(PD.GetWorkTime(CurrrentWR.Index));
+        MonthLabel.text = Utils.MonthToYear(PD.GetWorkTime(CurrrentWR.Index));
         // Added on every bind and removed only in OnDisable, so rebinding an item that stays
         // active adds another listener.
         EventCenterManager.GetSingleton().AddListener(EventType.MonChange, ErrandItemMonToUI);
@@ -63,7 +63,7 @@ public class ErrandItem : UIItem
 
     private void ErrandItemMonToUI()
     {
-        MonthLabel.text = Utils.CoinToYear(PD.GetWorkTime(CurrrentWR.Index));
+        MonthLabel.text = Utils.MonthToYear(PD.GetWorkTime(CurrrentWR.Index));
     }
 
     public void FinishState()

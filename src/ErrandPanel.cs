@@ -35,9 +35,9 @@ public class ErrandPanel : UIPanel
         base.OnInit();
         PD = DataManager.GetSingleton().PlayerData;
         rc = Misc.findChild(transform, "BackGround").GetComponent<RectTransform>();
-        // Target Y for the background tween: its resting Y minus half of setarea(). For example,
+        // Target Y for the background tween: its resting Y minus half of GetUnsafeAreaHeight(). For example,
         // with 0 and 200 it is -100.
-        moveY = rc.anchoredPosition.y - CanvasManager.GetSingleton().setarea() / 2f;
+        moveY = rc.anchoredPosition.y - CanvasManager.GetSingleton().GetUnsafeAreaHeight() / 2f;
     }
     protected override void OnOpen()
     {

@@ -37,7 +37,7 @@ public class FoodPage : UIPanel
         //刷新UI数据的方法
         RefreUIData();
         rc = Misc.findChild(transform, "BackGround").GetComponent<RectTransform>();
-        moveY = rc.anchoredPosition.y - CanvasManager.GetSingleton().setarea() / 2f;
+        moveY = rc.anchoredPosition.y - CanvasManager.GetSingleton().GetUnsafeAreaHeight() / 2f;
     }
     protected override void OnOpen()
     {

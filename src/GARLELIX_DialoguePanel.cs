@@ -23,7 +23,7 @@ public class GARLELIX_DialoguePanel : UIPanel
 	bool IsFirst = true;
 	int DialogueIconPath; //头像
 	int DialogueCloseTYype; //消失
-	Vector2 DialoguePointType; //人
+	Vector2 HeadPosition; //人
 	int DialogueNext; //下一个
 	int DialogueRun;
 	protected override void AddListener()
@@ -62,7 +62,7 @@ public class GARLELIX_DialoguePanel : UIPanel
 		if (IsFirst)
 		{
 			instance = this;
-			DialoguePointType =HeadImage.GetComponent<RectTransform>().anchoredPosition;
+			HeadPosition =HeadImage.GetComponent<RectTransform>().anchoredPosition;
 		}
 	}
 
@@ -117,12 +117,12 @@ public class GARLELIX_DialoguePanel : UIPanel
 		// 50) becomes (300, 50).
 		if (dialogueData.DialoguePoint == 0)
 		{
-			HeadImage.GetComponent<RectTransform>().anchoredPosition = DialoguePointType;
+			HeadImage.GetComponent<RectTransform>().anchoredPosition = HeadPosition;
 		}
 		else
 		{
 
-			HeadImage.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * DialoguePointType.x, DialoguePointType.y);
+			HeadImage.GetComponent<RectTransform>().anchoredPosition = new Vector2(-1 * HeadPosition.x, HeadPosition.y);
 		}
 		if (dialogueData.DialogueRun == 0)
 		{

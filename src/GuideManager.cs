@@ -171,7 +171,7 @@ public class GuideManager : SingletonBase<GuideManager>
     /// 设置为执行中
     /// </summary>
     /// <param name="type"></param>
-    public void IsExecuting(GuideType type)
+    public void SetExecuting(GuideType type)
     {
         GuideData[GetKey(type)] = 1;
     }

@@ -34,8 +34,8 @@ public class HappyPage : UIPanel
 		 rc = Misc.findChild(transform, "BackGround").GetComponent<RectTransform>();
 
 		// Target Y for the background slide: its laid-out position minus half of the CanvasManager
-		// setarea() value.
-		moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().setarea() / 2;
+		// GetUnsafeAreaHeight() value.
+		moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().GetUnsafeAreaHeight() / 2;
 
 		foreach (KeyValuePair<int, HappyRow> pair in Happy.Instance.GetAllRows())
 		{

@@ -43,7 +43,7 @@ public class HousePage : UIPanel
     void Init() {
         oldPosition = new Vector2(Content.anchoredPosition.x,0);
         rc = Misc.findChild(transform, "BackGround").GetComponent<RectTransform>();
-        moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().setarea() / 2f;
+        moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().GetUnsafeAreaHeight() / 2f;
     }
 
 

@@ -21,7 +21,7 @@ public class LifePage : UIPanel
 
         base.OnInit();
         rc = Misc.findChild(transform, "BackGround").GetComponent<RectTransform>();
-        moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().setarea() / 2f;
+        moveY = rc.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().GetUnsafeAreaHeight() / 2f;
 
         foreach (var item in Life.Instance.GetAllRows())
         {

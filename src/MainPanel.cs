@@ -45,7 +45,7 @@ public class MainPanel : UIPanel
         rc = Misc.findChild(this.transform, "LeftBar").GetComponent<RectTransform>();
         // Target Y for the left bar when spread, offset by half of the area reported by
         // CanvasManager.
-        moveY = rc.anchoredPosition.y - CanvasManager.GetSingleton().setarea() / 2f;
+        moveY = rc.anchoredPosition.y - CanvasManager.GetSingleton().GetUnsafeAreaHeight() / 2f;
         // Builds the house now and rebuilds it on every HouseSelect event afterwards.
         SetMianPanelBackGround(PD.CurrentHouseID);
         EventCenterManager.GetSingleton().AddListener<int>(EventType.HouseSelect, SetMianPanelBackGround);
@@ -332,7 +332,7 @@ public class MainPanel : UIPanel
         base.CloseTween();
     }
 
-    void ca()
+    void RestoreMoneyLabelParent()
     {
         m_View.MoneyLabel.transform.parent = m_View.MoneyParent;
     }

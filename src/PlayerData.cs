@@ -766,7 +766,7 @@ public class PlayerData
     /// The id of the new item is compared with the recorded one, and the record is stored when
     /// there is none yet or the new id is greater, so it keeps the highest id ever held.
     /// </summary>
-    public void SetMaxWork(GoodsType Kye, int id, int CurrentID)
+    public void SetMaxGoods(GoodsType Kye, int id, int CurrentID)
     {
         string key = Kye.ToString();
 
@@ -805,7 +805,7 @@ public class PlayerData
     /// </summary>
     public void SetCurrentWork(WorkRow wr)
     {
-        SetMaxWork(GoodsType.GoodWork, m_CurrentWorkID, wr.Index);
+        SetMaxGoods(GoodsType.GoodWork, m_CurrentWorkID, wr.Index);
         m_CurrentWorkID = wr.Index;
         SetWorkMoney(wr.WorkMake);
     }
@@ -814,7 +814,7 @@ public class PlayerData
     /// </summary>
     public void SetCurrentHouse(HouseRow hr)
     {
-        SetMaxWork(GoodsType.GoodsHouse, m_CurrentHouseID, hr.ID);
+        SetMaxGoods(GoodsType.GoodsHouse, m_CurrentHouseID, hr.ID);
         m_CurrentHouseID = hr.ID;
         SetHouseZhiChuMoney(hr.HouseExpend);
 
@@ -822,7 +822,7 @@ public class PlayerData
     //设置当前玩家衣服
     public void SetCurrentClothes(ClothesRow cr)
     {
-        SetMaxWork(GoodsType.GoodClothes, m_CurrentClothesID, cr.Index);
+        SetMaxGoods(GoodsType.GoodClothes, m_CurrentClothesID, cr.Index);
         m_CurrentClothesID = cr.Index;
         SetClothesZhiChuMoney(cr.ClothesExpend);
     }
@@ -831,7 +831,7 @@ public class PlayerData
     /// </summary>
     public void SetCurrentFood(FoodRow fr)
     {
-        SetMaxWork(GoodsType.GoodFood, m_CurrentFoodID, fr.Index);
+        SetMaxGoods(GoodsType.GoodFood, m_CurrentFoodID, fr.Index);
         m_CurrentFoodID = fr.Index;
         SetFoodZhiChuMoney(fr.FoodExpend);
     }

@@ -16,7 +16,7 @@ public class TimeCenterManager : MonoSingleton<TimeCenterManager>
         TimeData data = new TimeData();
         data.TimeID = ++m_LastID;
         data.LoopMin = 1;
-        data.TimeSpeed = time;
+        data.Interval = time;
         data.TargetTime = time;
         data.Callback = callback;
         m_TimeDic.Add(data.TimeID, data);
@@ -50,7 +50,7 @@ public class TimeCenterManager : MonoSingleton<TimeCenterManager>
             if (data.CurrentTime < data.TargetTime)
                 continue;
             data.LoopCount++;
-            data.TargetTime += data.TimeSpeed;
+            data.TargetTime += data.Interval;
             if (data.LoopCount >= data.LoopMin)
                 RemoveDelay(m_OwnerDic[id], id);
             data.Callback?.Invoke();

@@ -10,6 +10,6 @@ public class TimeData
     public int LoopMin;      //最少次数
     public float TargetTime;   //目标时间
     public float CurrentTime;  //当前时间
-    public float TimeSpeed;   //间隔时间
+    public float Interval;   //间隔时间
     public UnityAction Callback; //回调 
 }

@@ -38,7 +38,7 @@ public class TreasureBoxGiftItem : UIItem
 
         NameLabelLabel.text = CurrentGR.GiftName;
         Content.text = CurrentGR.GiftMessage;
-        SalaryGroup.transform.Find("SalaryLabel").GetComponent<Text>().text = Utils.CoinToUnitCoin(CurrentGR.GiftExpend) + "/月" + Utils.CoinToYear(CurrentGR.GiftMon);
+        SalaryGroup.transform.Find("SalaryLabel").GetComponent<Text>().text = Utils.CoinToUnitCoin(CurrentGR.GiftExpend) + "/月" + Utils.MonthToYear(CurrentGR.GiftMon);
 
         if (IsFirst)
         {

@@ -106,10 +106,10 @@ public class TreasureBoxPanel : UIPanel
         ItemInit();
         GiftInit();
 
-        // moveY is worked out once from the starting position and half the value from setarea().
+        // moveY is worked out once from the starting position and half the value from GetUnsafeAreaHeight().
         // OpenTween slides the background there on every open.
         rc = Misc.findChild(transform, "BackGround").GetComponent<RectTransform>();
-        moveY = rc.anchoredPosition.y - CanvasManager.Instance.setarea() / 2;
+        moveY = rc.anchoredPosition.y - CanvasManager.Instance.GetUnsafeAreaHeight() / 2;
     }
     private void ItemInit()
     {

@@ -36,7 +36,7 @@ public class TreasureBoxPropItem : UIItem
         CurrentBBP = baiBaoPropRow;
         NameLabelLabel.text = CurrentBBP.PropName;
         Content.text= CurrentBBP.PropMessage;
-        SalaryGroup.transform.Find("SalaryLabel").GetComponent<Text>().text = Utils.CoinToUnitCoin(CurrentBBP.PropExpend) + "/月" + Utils.CoinToYear(CurrentBBP.PropMon);
+        SalaryGroup.transform.Find("SalaryLabel").GetComponent<Text>().text = Utils.CoinToUnitCoin(CurrentBBP.PropExpend) + "/月" + Utils.MonthToYear(CurrentBBP.PropMon);
 
         // Cells come from a pool and can be bound more than once. Caching and the listeners run
         // only once so clicks are not wired twice.

@@ -8,7 +8,7 @@ using Sirenix.OdinInspector;
 using Sirenix.Serialization;
 
 /// <summary>
-/// Plays the box-opening animation and then shows the reward. A tap closes it only once isPayEnd is
+/// Plays the box-opening animation and then shows the reward. A tap closes it only once isPlayEnd is
 /// set.
 /// </summary>
 public class TreasurePanel : UIPanel
@@ -25,14 +25,14 @@ public class TreasurePanel : UIPanel
     UnityAction action;
     UnityAction closeEvent;
 
-    bool isPayEnd;
+    bool isPlayEnd;
     public Transform closeTips;
 
     protected override void AddListener()
     {
         GetComponent<Button>().onClick.AddListener(() =>
         {
-            if (isPayEnd)
+            if (isPlayEnd)
             {
                 UIManager.Instance.ClosePanel(GetType());
             }
@@ -59,7 +59,7 @@ public class TreasurePanel : UIPanel
             action?.Invoke();
             this.Delay(1, () =>
             {
-                isPayEnd = true;
+                isPlayEnd = true;
                 closeTips.gameObject.SetActive(true);
             });
         });
@@ -89,7 +89,7 @@ public class TreasurePanel : UIPanel
     public TreasurePanel SetImage(Sprite sprite,string name_, UnityAction action = null,bool isWaitEnd=false, UnityAction closeEvent_ = null)
     {
         // Unless told to wait, the panel can be closed straight away.
-        isPayEnd = !isWaitEnd;
+        isPlayEnd = !isWaitEnd;
         image.sprite = sprite;
         m_name.text = name_;
         this.action = action;

@@ -6,7 +6,7 @@ public class UI_Adapter : MonoBehaviour
     public float Y;
 
     /// <summary>
-    /// Every enable moves the rect down by half of setarea(); OnDisable adds the same amount back,
+    /// Every enable moves the rect down by half of GetUnsafeAreaHeight(); OnDisable adds the same amount back,
     /// so the two calls must stay paired.
     /// </summary>
     private void OnEnable() {
@@ -15,11 +15,11 @@ public class UI_Adapter : MonoBehaviour
 
     public void InitData() {
         m_transform = GetComponent<RectTransform>();
-        Y = m_transform.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().setarea() / 2f;
-        m_transform.anchoredPosition = new Vector2(m_transform.anchoredPosition.x, m_transform.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().setarea() / 2f);
+        Y = m_transform.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().GetUnsafeAreaHeight() / 2f;
+        m_transform.anchoredPosition = new Vector2(m_transform.anchoredPosition.x, m_transform.anchoredPosition.y - MonoSingleton<CanvasManager>.GetSingleton().GetUnsafeAreaHeight() / 2f);
     }
 
     public void OnDisable() {
-        m_transform.anchoredPosition = new Vector2(m_transform.anchoredPosition.x, m_transform.anchoredPosition.y + MonoSingleton<CanvasManager>.GetSingleton().setarea() / 2f);
+        m_transform.anchoredPosition = new Vector2(m_transform.anchoredPosition.x, m_transform.anchoredPosition.y + MonoSingleton<CanvasManager>.GetSingleton().GetUnsafeAreaHeight() / 2f);
     }
 }

@@ -63,7 +63,7 @@ public static class Utils
     /// <summary>
     /// 月数文本：如 14 为“1年2个月”。
     /// </summary>
-    public static string CoinToYear(int mons)
+    public static string MonthToYear(int mons)
     {
         int year = mons / 12;
         int mon = mons % 12;

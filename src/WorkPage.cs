@@ -54,7 +54,7 @@ public class WorkPage : UIPanel
 	private ParticleSystem LoadEffect;
 	private float Timess;
 	private float ResidueDay;
-	private float MathDay;
+	private float DaysLeft;
 	private float TrageAmount;
 
 	protected override void OnInit()
@@ -89,17 +89,17 @@ public class WorkPage : UIPanel
 	}
 	void SetTime()
 	{
-		// ResidueDay is the day count from SetDaysInMonth and the divisor in OnUpdate; MathDay
+		// ResidueDay is the day count from SetDaysInMonth and the divisor in OnUpdate; DaysLeft
 		// counts down from it.
 		ResidueDay = PD.SetDaysInMonth();
-		MathDay = ResidueDay;
+		DaysLeft = ResidueDay;
 		LoadImage.fillAmount = 0f;
 	}
 	void UIforDayChange()
 	{
-		// Each DayChange lowers MathDay, so the fill target 1 - MathDay/ResidueDay grows; with 20
+		// Each DayChange lowers DaysLeft, so the fill target 1 - DaysLeft/ResidueDay grows; with 20
 		// days, 5 passed gives 0.25.
-		MathDay--;
+		DaysLeft--;
 	}
 	protected override void OnClose()
 	{
@@ -196,7 +196,7 @@ public class WorkPage : UIPanel
 			SingletonBase<UIManager>.Instance.OpenPanel<MainPanel>(10);
 			SingletonBase<UIManager>.Instance.ClosePanel(GetType());
 		});
-		// DayChange is subscribed here, so MathDay goes down only after listeners are added.
+		// DayChange is subscribed here, so DaysLeft goes down only after listeners are added.
 		MonoSingleton<EventCenterManager>.GetSingleton().AddListener(EventType.DayChange, UIforDayChange);
 	}
 	static void ReopenWorkPage()
@@ -209,7 +209,7 @@ public class WorkPage : UIPanel
 		if (LoadImage != null)
 		{
 			// Lerp by Time.deltaTime eases the fill toward its target instead of jumping to it.
-			LoadImage.fillAmount = Mathf.Lerp(LoadImage.fillAmount, 1f - MathDay / ResidueDay, Time.deltaTime);
+			LoadImage.fillAmount = Mathf.Lerp(LoadImage.fillAmount, 1f - DaysLeft / ResidueDay, Time.deltaTime);
 			// The Lerp only nears its target, so the fill restarts once it is within 0.01 of full.
 			if (LoadImage.fillAmount >= 0.99f)
 			{
@@ -295,8 +295,8 @@ public class WorkPage : UIPanel
 	}
 	public void SpreadPage(float durationTime = 0.6f)
 	{
-		MonoSingleton<CanvasManager>.GetSingleton().setarea();
-		// The top bar goes to the adapter's Y after setarea, not to 0, while the bottom bar goes
+		MonoSingleton<CanvasManager>.GetSingleton().GetUnsafeAreaHeight();
+		// The top bar goes to the adapter's Y after GetUnsafeAreaHeight, not to 0, while the bottom bar goes
 		// to 0.
 		m_TopBar.DOAnchorPosY(m_TopBar.GetComponent<UI_Adapter>().Y, durationTime);
 		m_BottomBar.DOAnchorPosY(0f, durationTime);

@@ -72,8 +72,8 @@ public class FrameworkTests
         Assert.Equal("9999", Utils.CoinToUnitCoin(9999));
         Assert.Equal("1.23万", Utils.CoinToUnitCoin(12345));
         Assert.Equal("2亿", Utils.CoinToUnitCoin(200000000));
-        Assert.Equal("1年2个月", Utils.CoinToYear(14));
-        Assert.Equal("5个月", Utils.CoinToYear(5));
+        Assert.Equal("1年2个月", Utils.MonthToYear(14));
+        Assert.Equal("5个月", Utils.MonthToYear(5));
     }
 
     [Fact]

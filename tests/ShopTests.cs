@@ -83,7 +83,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void SetMaxWorkKeepsTheDearestGoodsEverHeldEachTypeApart()
+    public void SetMaxGoodsKeepsTheDearestGoodsEverHeldEachTypeApart()
     {
         var pd = new PlayerData();
         pd.SetCurrentHouse(new HouseRow { ID = 14001, HouseExpend = 500 });
