@@ -105,9 +105,9 @@ public class AccountBookPanel : UIPanel
 
     private AccountBookItem CreatItem(string name, int Value) 
     {
-        var ability = MonoSingleton<GameObjectPool>.GetSingleton().Get("Prefabs/UIPrefabs/AccountBookItem", Content).GetComponent<AccountBookItem>();
-        ability.Binding(name, Value);
-        return ability;
+        var item = MonoSingleton<GameObjectPool>.GetSingleton().Get("Prefabs/UIPrefabs/AccountBookItem", Content).GetComponent<AccountBookItem>();
+        item.Binding(name, Value);
+        return item;
     }
 
     protected override void OnClose()

@@ -29,16 +29,16 @@ public class AtlasMenager : MonoSingleton<AtlasMenager>
 	}
 
 	/// <summary>
-	/// Returns null when no atlas was registered under SaPath. The atlas's own lookup decides what
+	/// Returns null when no atlas was registered under atlasType. The atlas's own lookup decides what
 	/// happens when SpriteName is absent.
 	/// </summary>
-	public Sprite GetSprite(SpriteAtlaType SaPath, string SpriteName)
+	public Sprite GetSprite(SpriteAtlaType atlasType, string SpriteName)
 	{
 		Sprite result = null;
 		// Linear scan by string key; the key must equal the enum's ToString() form used in OnInit.
 		foreach (KeyValuePair<string, SpriteAtlas> item in DicSA)
 		{
-			if (item.Key == SaPath.ToString())
+			if (item.Key == atlasType.ToString())
 			{
 				result = item.Value.GetSprite(SpriteName);
 				break;

@@ -32,7 +32,7 @@ public class AudioManager : MonoSingleton<AudioManager>
 
     public AudioConfig MyAudioConfig;
 
-    private AudioSource BlackMusic;
+    private AudioSource BackMusic;
     private AudioSource CiMusic;
 
     /// <summary>
@@ -100,7 +100,7 @@ public class AudioManager : MonoSingleton<AudioManager>
         audioSource.Play();
     }
     /// <summary>
-    /// Pauses nothing of its own: it stops the CiMusic track, then resumes or starts the BlackMusic
+    /// Pauses nothing of its own: it stops the CiMusic track, then resumes or starts the BackMusic
     /// track.
     /// </summary>
     public void PlayBackMainAudio(AudioName audioEnum)
@@ -113,29 +113,29 @@ public class AudioManager : MonoSingleton<AudioManager>
         // PlayMainAudio must have run at least once before the first call here.
         if(isfirst)
         {
-            BlackMusic = m_MainAudioObject.AddComponent<AudioSource>();
+            BackMusic = m_MainAudioObject.AddComponent<AudioSource>();
             AudioData audioData = MyAudioConfig.getAudioData(audioEnum);
-            BlackMusic.clip = audioData.Clip;
-            BlackMusic.time = audioData.Progress;
-            BlackMusic.volume = (float)audioData.Volume;
-            BlackMusic.loop = audioData.Loop;
+            BackMusic.clip = audioData.Clip;
+            BackMusic.time = audioData.Progress;
+            BackMusic.volume = (float)audioData.Volume;
+            BackMusic.loop = audioData.Loop;
             isfirst = false;
         }
         // Play is only called when not already playing, so repeated calls do not restart the
         // track.
-        if(BlackMusic != null && BlackMusic.isPlaying == false)
+        if(BackMusic != null && BackMusic.isPlaying == false)
         {
-            BlackMusic.Play();
+            BackMusic.Play();
         }
     }
     /// <summary>
-    /// Pauses rather than stops BlackMusic, so PlayBackMainAudio can resume it from the same point.
+    /// Pauses rather than stops BackMusic, so PlayBackMainAudio can resume it from the same point.
     /// </summary>
     public void PlayMainAudio(AudioName audioEnum)
     {
-        if (BlackMusic != null)
+        if (BackMusic != null)
         {
-            BlackMusic.Pause();
+            BackMusic.Pause();
         }
         if (m_MainAudioObject == null)
         {
@@ -165,31 +165,31 @@ public class AudioManager : MonoSingleton<AudioManager>
     private AudioSource GetAudioSource(GameObject target = null)
     {
         AudioSource source = null;
-        List<AudioSource>List = null;
+        List<AudioSource>sources = null;
         // A null target would throw here, since Dictionary keys cannot be null.
         if(m_AudioSourceDic.ContainsKey(target))
         {
-            List = m_AudioSourceDic[target];
-            for (int i = 0; i < List.Count; i++)
+            sources = m_AudioSourceDic[target];
+            for (int i = 0; i < sources.Count; i++)
             {
-                if (List[i].isPlaying == false)
+                if (sources[i].isPlaying == false)
                 {
-                    source = List[i];
+                    source = sources[i];
                     return source;
                 }
             }
         }
         else
         {
-            List = new List<AudioSource>();
-            m_AudioSourceDic.Add(target, List);
+            sources = new List<AudioSource>();
+            m_AudioSourceDic.Add(target, sources);
         }
 
         
         if (source == null)
         {
             source = target.AddComponent<AudioSource>();
-            List.Add(source);
+            sources.Add(source);
         }
         return source;
     }

@@ -131,9 +131,9 @@ public class BeautyPage:UIPanel
 
         // Count of locked companions, assuming every key in PD.DicRedFaces is also a key of
         // CurrentRedFaces.
-        int isNeedBlockIndex = RedFaceCount - PD.DicRedFaces.Count;
+        int blockCount = RedFaceCount - PD.DicRedFaces.Count;
         int CurrentIndex = 0;
-        if (isNeedBlockIndex != 0)
+        if (blockCount != 0)
         {
             blockList.Clear();
             foreach (var item in CurrentRedFaces)

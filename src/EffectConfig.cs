@@ -19,12 +19,12 @@ public class EffectConfig : SerializedScriptableObject
     /// </summary>
     public EffectData getEffectData(EffectName effectName)
     {
-        EffectData audiodata = null;
+        EffectData effectData = null;
         if (EffectDatas != null)
         {
-            EffectDatas.TryGetValue(effectName, out audiodata);
+            EffectDatas.TryGetValue(effectName, out effectData);
         }
-        return audiodata;
+        return effectData;
     }
 }
 

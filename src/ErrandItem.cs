@@ -25,14 +25,14 @@ public class ErrandItem : UIItem
     protected Button TriggerButton;
     [SerializeField]
     protected Image Icon;
-    int CurrentClickIndex;
+    int SiblingIndex;
 
     bool First = true;
 
-    public void BindingItem(WorkRow workRows,int index)
+    public void BindingItem(WorkRow workRow,int index)
     {
-        CurrrentWR = workRows;
-        CurrentClickIndex = index;
+        CurrrentWR = workRow;
+        SiblingIndex = index;
         PD = DataManager.GetSingleton().PlayerData;
         if (CurrrentWR.IsByWork == 1)
         {
@@ -47,7 +47,7 @@ public class ErrandItem : UIItem
         // This label is overwritten below by MonthToYear, so only that formatted value is shown.
         MonthLabel.text = PD.GetWorkTime(CurrrentWR.Index).ToString()+"月";
         SalaryLabel.text = Utils.CoinToUnitCoin(CurrrentWR.WorkMake) + "/月";
-        Icon.sprite = AtlasMenager.GetSingleton().GetSprite(SpriteAtlaType.WorkIconAtlas, workRows.WorkIcon);
+        Icon.sprite = AtlasMenager.GetSingleton().GetSprite(SpriteAtlaType.WorkIconAtlas, workRow.WorkIcon);
         // Pooled items are bound again each time the panel opens; the flag keeps one click
         // listener instead of piling them up.
         if (First)
@@ -78,7 +78,7 @@ public class ErrandItem : UIItem
         FinishFlag.SetActive(false);
         TriggerButton.gameObject.SetActive(true);
          // Restores the row's original slot, the order in which Init created it.
-         transform.SetSiblingIndex(CurrentClickIndex);
+         transform.SetSiblingIndex(SiblingIndex);
     }
 
     private void TriggerBT()

@@ -62,12 +62,12 @@ public class EventCompletionFunc : SingletonBase<EventCompletionFunc>
     /// </summary>
     public static void Invoke(EventCompletionType type, List<int> value, List<int> param = null)
     {
-        var T = SingletonBase<EventCompletionFunc>.GetSingleton();
-        if (!T.m_CompletionActionDic.ContainsKey(type))
+        var instance = SingletonBase<EventCompletionFunc>.GetSingleton();
+        if (!instance.m_CompletionActionDic.ContainsKey(type))
         {
             Debug.LogError(" 没有该类型效果 : " + type.ToString());
             return;
         }
-        T.m_CompletionActionDic[type](value, param);
+        instance.m_CompletionActionDic[type](value, param);
     }
 }

@@ -23,7 +23,7 @@ public class FoodPage : UIPanel
     [SerializeField]
     private ScrollRect m_ScrollRect;
 
-    List<GameObject> houseItemList;
+    List<GameObject> foodItemList;
     Dictionary<int, FoodItem> foodItemDic;
     public static FoodPage Instance;
     private RectTransform rc;
@@ -62,27 +62,27 @@ public class FoodPage : UIPanel
         Release();
         Content.anchoredPosition = oldPosition;
         foodDataDic = FoodManager.GetSingleton().GetAllFoodData();
-        houseItemList = new List<GameObject>();
+        foodItemList = new List<GameObject>();
         foodItemDic = new Dictionary<int, FoodItem>();
         foodDataTmp = new Dictionary<int, FoodRow>();
         foreach (KeyValuePair<int, FoodRow> item in foodDataDic)
         {
             // These rows are destroyed in Release rather than returned to the pool.
-            var house = GameObjectPool.GetSingleton().Get("Prefabs/UIPrefabs/FoodItem", Content);
-            houseItemList.Add(house);
-            FoodItem item2 = house.GetComponent<FoodItem>();
-            foodItemDic.Add(item.Key, item2);
-            item2.Show(item.Value, foodDataDic.Count);
+            var foodObject = GameObjectPool.GetSingleton().Get("Prefabs/UIPrefabs/FoodItem", Content);
+            foodItemList.Add(foodObject);
+            FoodItem foodItem = foodObject.GetComponent<FoodItem>();
+            foodItemDic.Add(item.Key, foodItem);
+            foodItem.Show(item.Value, foodDataDic.Count);
             if(DataManager.GetSingleton().PlayerData.CurrentFoodID == item.Key)
             {
-                item2.ShowBT();
+                foodItem.ShowBT();
                 // Moving the current meal first shifts every later index by one, so foodDataTmp is
                 // read from child order, not from foodDataDic.
-                house.transform.SetAsFirstSibling();
+                foodObject.transform.SetAsFirstSibling();
             }
             else
             {
-                item2.HideBT();
+                foodItem.HideBT();
             }
         }
         //foodDataTmp是当前字典排序过后的数据

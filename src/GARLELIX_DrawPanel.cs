@@ -12,8 +12,8 @@ public class GARLELIX_DrawPanel : UIPanel
 	public bool closeState = false;
 	private bool openFirst = true;
 	public Button ChangeBT;
-	Tweener tweener;
-	Tweener tweener2;
+	Tweener spinTweener;
+	Tweener shrinkTweener;
 	protected override void AddListener()
 	{
 		base.AddListener();
@@ -64,12 +64,12 @@ public class GARLELIX_DrawPanel : UIPanel
 		// Drawing is blocked while the lines spin and shrink; ReSetDrawLine turns it back on.
 		DrawLine.instance.CanDrawBool = false;
 		// SetLoops(-1) repeats the spin forever, so only a Kill stops it; a second press kills the first tweens.
-		tweener?.Kill();
-		tweener2?.Kill();
-		tweener = GARLELIX_Main.Instance.AllLineT.transform.DOLocalRotate(new Vector3(0, 0, -360), 1, RotateMode.FastBeyond360).SetLoops(-1).SetEase(Ease.Linear);
-		tweener2 = GARLELIX_Main.Instance.AllLineT.transform.DOScale(new Vector3(0, 0, 1), 5);
+		spinTweener?.Kill();
+		shrinkTweener?.Kill();
+		spinTweener = GARLELIX_Main.Instance.AllLineT.transform.DOLocalRotate(new Vector3(0, 0, -360), 1, RotateMode.FastBeyond360).SetLoops(-1).SetEase(Ease.Linear);
+		shrinkTweener = GARLELIX_Main.Instance.AllLineT.transform.DOScale(new Vector3(0, 0, 1), 5);
 		// The 5 second shrink to zero scale ends the animation and resets the drawing.
-		tweener2.onComplete = () =>
+		shrinkTweener.onComplete = () =>
 			{
 				ReSetDrawLine();
 			};
@@ -78,13 +78,13 @@ public class GARLELIX_DrawPanel : UIPanel
 	{
 		DrawLine.instance.ClearLines();
 		DrawLine.instance.CanDrawBool = true;
-		if (tweener != null)
+		if (spinTweener != null)
 		{
-			tweener.Kill();
+			spinTweener.Kill();
 		}
-		if (tweener2 != null)
+		if (shrinkTweener != null)
 		{
-			tweener2.Kill();
+			shrinkTweener.Kill();
 		}
 		// Zero-duration tweens put scale and rotation back to identity at once.
 		GARLELIX_Main.Instance.AllLineT.transform.DOScale(Vector3.one,0);

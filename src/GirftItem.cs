@@ -134,9 +134,9 @@ using DG.Tweening;
 	        PS.transform.DOScale(EffectSize, EffectTime - 1f);
 	    }
 	
-	    void AddExperience(int Tg_Expend, int Nend_Expend)
+	    void AddExperience(int experience, int currentExpMax)
 	    {
-	        redFaceData.MathExperience(Tg_Expend, Nend_Expend);
+	        redFaceData.MathExperience(experience, currentExpMax);
 	        SingletonBase<UIManager>.Instance.GetScript<BeautyDetailPage>().RefreshUI();
 	
         }

@@ -247,21 +247,21 @@ public class GuideDialogPanel : DialogueViewBase
 			foreach (KeyValuePair<int, Dictionary<int, List<int>>> pair in config.EventCompletion)
 			{
 				// Keys 1 to 4 must not exceed the number of button children, or this index throws.
-				GuideDialogViewItem tf = itemlist[pair.Key];
+				GuideDialogViewItem item = itemlist[pair.Key];
 				
 				switch (pair.Key)
 				{
 					case 1:
-						tf.ShowInfo(config.optionTxt1);
+						item.ShowInfo(config.optionTxt1);
 						break;
 					case 2:
-						tf.ShowInfo(config.optionTxt2);
+						item.ShowInfo(config.optionTxt2);
 						break;
 					case 3:
-						tf.ShowInfo(config.optionTxt3);
+						item.ShowInfo(config.optionTxt3);
 						break;
 					case 4:
-						tf.ShowInfo(config.optionTxt4);
+						item.ShowInfo(config.optionTxt4);
 						break;
 				}
             }

@@ -77,23 +77,23 @@ public class HousePage : UIPanel
 
         foreach (var item in houseDataDic)
         {
-            GameObject houseItem = MonoSingleton<GameObjectPool>.GetSingleton().Get("Prefabs/UIPrefabs/HouseItem", Content);
-            houseItemList.Add(houseItem);
+            GameObject houseObject = MonoSingleton<GameObjectPool>.GetSingleton().Get("Prefabs/UIPrefabs/HouseItem", Content);
+            houseItemList.Add(houseObject);
             houseRowList.Add(item.Value);
-            HouseItem houseitem = houseItem.GetComponent<HouseItem>();
-            houseItemDic.Add(item.Key, houseitem);
+            HouseItem houseItem = houseObject.GetComponent<HouseItem>();
+            houseItemDic.Add(item.Key, houseItem);
 
             ///调用显示方法
-            houseitem.Show(item.Value, houseDataDic.Count,item.Key);
+            houseItem.Show(item.Value, houseDataDic.Count,item.Key);
 
             if (MonoSingleton<DataManager>.GetSingleton().PlayerData.CurrentHouseID == item.Key)
             {
-                houseitem.ShowBT();
-                houseItem.transform.SetAsFirstSibling();
+                houseItem.ShowBT();
+                houseObject.transform.SetAsFirstSibling();
             }
             else 
             {
-                houseitem.HideBt();
+                houseItem.HideBt();
             }
 
         }

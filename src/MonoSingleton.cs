@@ -39,9 +39,9 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
         {
             return s_instance;
         }
-        GameObject name = new GameObject(typeof(T).ToString());
-        name.transform.SetParent(parent);
-        s_instance = name.AddComponent<T>();
+        GameObject go = new GameObject(typeof(T).ToString());
+        go.transform.SetParent(parent);
+        s_instance = go.AddComponent<T>();
         s_instance.OnInit();
         return s_instance;
     }

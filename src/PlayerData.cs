@@ -429,12 +429,12 @@ public class PlayerData
     public float GetYearFloat()
     {
         // Age divided by lifespan, capped at 1. For example 35 / 70 gives 0.5.
-        float ValueZore = ((float)GetYear() / (float)LifeYearLong);
-        if (ValueZore >= 1)
+        float ageRatio = ((float)GetYear() / (float)LifeYearLong);
+        if (ageRatio >= 1)
         {
             return 1;
         }
-        return ValueZore;
+        return ageRatio;
     }
     /// <summary>
     /// 是否日期为1
@@ -902,11 +902,11 @@ public class PlayerData
     }
 
     //初始化 工作映射
-    public void DicWorkPlanInit(Dictionary<int, WorkRow> strs)
+    public void DicWorkPlanInit(Dictionary<int, WorkRow> rows)
     {
         m_DicWorkPlan = new Dictionary<string, int>();
         Debug.Log("工作进度数据初始化");
-        foreach (var item in strs.Keys)
+        foreach (var item in rows.Keys)
         {
             // Keys are the table ids as strings. Every count starts at 0; a duplicate id cannot
             // occur because the source is also a dictionary.
@@ -1164,12 +1164,12 @@ public class PlayerData
 
 
     //礼物初始化 礼物映射
-    public void DicGiftPlanInit(Dictionary<int, GiftRow> strs)
+    public void DicGiftPlanInit(Dictionary<int, GiftRow> rows)
     {
         m_DicGiftPlan = new Dictionary<string, long[]>();
         m_DicGiftCount = new Dictionary<string, int>();
         Debug.Log("礼物进度数据初始化");
-        foreach (var item in strs.Keys)
+        foreach (var item in rows.Keys)
         {
             m_DicGiftPlan.Add(item.ToString(), new long[2]);
             m_DicGiftCount.Add(item.ToString(), 0);
@@ -1262,11 +1262,11 @@ public class PlayerData
 
 
     //生命值初始化 生命值映射
-    public void LifeDatasInit(Dictionary<int, LifeRow> strs)
+    public void LifeDatasInit(Dictionary<int, LifeRow> rows)
     {
         m_DicLifePlan = new Dictionary<string, long[]>();
         Debug.Log("生命进度数据初始化");
-        foreach (var item in strs.Keys)
+        foreach (var item in rows.Keys)
         {
             m_DicLifePlan.Add(item.ToString(), new long[2]);
         }
@@ -1301,11 +1301,11 @@ public class PlayerData
 
 
     //心情值初始化 心情值映射
-    public void HappyDatasInit(Dictionary<int, HappyRow> strs)
+    public void HappyDatasInit(Dictionary<int, HappyRow> rows)
     {
         m_DicHappyPlan = new Dictionary<string, long[]>();
         Debug.Log("心情进度数据初始化");
-        foreach (var item in strs.Keys)
+        foreach (var item in rows.Keys)
         {
             m_DicHappyPlan.Add(item.ToString(), new long[2]);
         }

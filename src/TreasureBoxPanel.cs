@@ -137,10 +137,10 @@ public class TreasureBoxPanel : UIPanel
         foreach (var item in DicGR)
         {
             GameObject go = GameObjectPool.Instance.Get("Prefabs/UIPrefabs/TreasureBoxGiftItem", GiftContent.transform);
-            TreasureBoxGiftItem treasureBoxPropItem = go.GetComponent<TreasureBoxGiftItem>();
-            treasureBoxPropItem.BindingItem(item.Value);
-            treasureBoxPropItem.transform.SetAsLastSibling();
-            DicBGItems.Add(item.Value.Index, treasureBoxPropItem);
+            TreasureBoxGiftItem treasureBoxGiftItem = go.GetComponent<TreasureBoxGiftItem>();
+            treasureBoxGiftItem.BindingItem(item.Value);
+            treasureBoxGiftItem.transform.SetAsLastSibling();
+            DicBGItems.Add(item.Value.Index, treasureBoxGiftItem);
         }
     }
 

@@ -113,13 +113,13 @@ public class TreasureBoxPropItem : UIItem
     {
         if (ProgressGroup.activeInHierarchy)
         {
-            // f is the days left until the stored end time, and f1 is the whole span. For example,
+            // daysLeft counts down to the stored end time, and totalDays is the whole span. For example,
             // 3 left of 10 gives a target fill of 0.7. The Lerp eases toward that target at a rate
             // set by the frame time.
-            float f = PD.ItemSubtractDay(PD.MyTimeLong,PD.DicItemPlan[CurrentBBP.Index.ToString()][1]);
-            float f1 = PD.ItemSubtractDay(PD.DicItemPlan[CurrentBBP.Index.ToString()][0], PD.DicItemPlan[CurrentBBP.Index.ToString()][1]);
-            Fill.fillAmount = Mathf.Lerp(Fill.fillAmount, 1 - (f / f1), Time.deltaTime);
-            InfoLabel.text = "剩余：" + ((int)f).ToString() + "天";
+            float daysLeft = PD.ItemSubtractDay(PD.MyTimeLong,PD.DicItemPlan[CurrentBBP.Index.ToString()][1]);
+            float totalDays = PD.ItemSubtractDay(PD.DicItemPlan[CurrentBBP.Index.ToString()][0], PD.DicItemPlan[CurrentBBP.Index.ToString()][1]);
+            Fill.fillAmount = Mathf.Lerp(Fill.fillAmount, 1 - (daysLeft / totalDays), Time.deltaTime);
+            InfoLabel.text = "剩余：" + ((int)daysLeft).ToString() + "天";
         }
     }
 }
