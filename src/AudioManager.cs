@@ -95,7 +95,7 @@ public class AudioManager : MonoSingleton<AudioManager>
         audioSource.clip = audioData.Clip;
         // Playback starts from the configured progress in seconds rather than from zero.
         audioSource.time = audioData.Progress;
-        audioSource.volume = (float)audioData.Volume;
+        audioSource.volume = audioData.Volume;
         audioSource.loop = audioData.Loop;
         audioSource.Play();
     }
@@ -117,7 +117,7 @@ public class AudioManager : MonoSingleton<AudioManager>
             AudioData audioData = MyAudioConfig.getAudioData(audioEnum);
             BackMusic.clip = audioData.Clip;
             BackMusic.time = audioData.Progress;
-            BackMusic.volume = (float)audioData.Volume;
+            BackMusic.volume = audioData.Volume;
             BackMusic.loop = audioData.Loop;
             isfirst = false;
         }
@@ -146,7 +146,7 @@ public class AudioManager : MonoSingleton<AudioManager>
         AudioData audioData = MyAudioConfig.getAudioData(audioEnum);
         CiMusic.clip = audioData.Clip;
         CiMusic.time = audioData.Progress;
-        CiMusic.volume = (float)audioData.Volume;
+        CiMusic.volume = audioData.Volume;
         CiMusic.loop = audioData.Loop;
         // When CiMusic is already playing, the clip and time are swapped without a new Play call.
         if(CiMusic.isPlaying == false)

@@ -125,7 +125,7 @@ public class BeautyDetailPage : UIPanel
         else {
             m_ValueLabel.text = redFaceData.Experience + "/" + CurrentRFR.RedFaceExperience[redFaceData.Level][0];
             // Example: 30 experience toward a 120 threshold fills a quarter of the bar.
-            m_Fill.fillAmount = (float)redFaceData.Experience / (float)CurrentRFR.RedFaceExperience[redFaceData.Level][0];
+            m_Fill.fillAmount = (float)redFaceData.Experience / CurrentRFR.RedFaceExperience[redFaceData.Level][0];
         }
     }
 

@@ -82,8 +82,7 @@ public class BeautyPage:UIPanel
         {
             // Tiles are created once, in OnInit; OnOpen only rebinds them, so companions added
             // later get no tile.
-            BeautyItem b = MonoSingleton<GameObjectPool>.GetSingleton().Get("Prefabs/UIPrefabs/BeautyItem", m_Frame).GetComponent<BeautyItem>();
-            RedFaceItems.Add(b);
+            RedFaceItems.Add(MonoSingleton<GameObjectPool>.GetSingleton().Get("Prefabs/UIPrefabs/BeautyItem", m_Frame).GetComponent<BeautyItem>());
             
         }
 

@@ -78,8 +78,7 @@ public class CurtainPanel : UIPanel
     {
         // Dispatches by the name of the finished animation, so each stored callback runs only when
         // its own clip completes.
-        var state = eventObject.animationState._animationData.name;
-        switch (state)
+        switch (eventObject.animationState._animationData.name)
         {
             case "guan":
                 m_Guan_Call?.Invoke();

@@ -73,8 +73,7 @@ public class DataManager : MonoSingleton<DataManager>
                 {
                     // Re-serializes just the inner object so LitJson can map it straight onto
                     // PlayerData.
-                    string str = jsonDataObj["PlayerData"].ToJson(false, false);
-                    return m_PlayerData = JsonMapper.ToObject<PlayerData>(str);
+                    return m_PlayerData = JsonMapper.ToObject<PlayerData>(jsonDataObj["PlayerData"].ToJson(false, false));
                 }
             }
             catch (Exception e)
@@ -130,8 +129,7 @@ public class DataManager : MonoSingleton<DataManager>
             // first test adds nothing to the second.
             if (!file.Name.EndsWith(".meta") && file.Name.EndsWith(".json"))
             {
-                PlayerData pd = InitPlayerData(file.FullName);
-                m_PlayerAllData.Add(file.FullName, pd);
+                m_PlayerAllData.Add(file.FullName, InitPlayerData(file.FullName));
             }
         }
         m_PlayerData = current;

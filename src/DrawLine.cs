@@ -26,8 +26,8 @@ public class DrawLine : MonoBehaviour
 	private void Start()
 	{
 		instance = this;
-		WV = 1080f / (float)Screen.width;
-		HV = 2160f / (float)Screen.height;
+		WV = 1080f / Screen.width;
+		HV = 2160f / Screen.height;
 	}
 
 	private void Update()
@@ -83,8 +83,7 @@ public class DrawLine : MonoBehaviour
 	public void ClearLines()
 	{
 		// Only objects tagged "DarwLine" are removed, so the prefab must carry that exact tag.
-		GameObject[] array = GameObject.FindGameObjectsWithTag("DarwLine");
-		foreach (GameObject item in array)
+		foreach (GameObject item in GameObject.FindGameObjectsWithTag("DarwLine"))
 		{
 			UnityEngine.Object.Destroy(item);
 		}

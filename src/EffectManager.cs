@@ -34,7 +34,7 @@ public class EffectManager : MonoSingleton<EffectManager>
         EffectData config = MyEffectConfig.getEffectData(effectID);
 
         string effectName = config.EffectPrefabl.name;
-        var effect  = (ParticleSystem)null;
+        ParticleSystem effect = null;
         if (!m_EffectDic.ContainsKey(effectName))
         {
             m_EffectDic.Add(effectName, new Queue<ParticleSystem>());
@@ -55,8 +55,7 @@ public class EffectManager : MonoSingleton<EffectManager>
         }
 
         // The sorting order is set on the particle renderers of this effect only.
-        ParticleSystemRenderer[] particleSystemRenderer = effect.GetComponentsInChildren<ParticleSystemRenderer>(true);
-        foreach (var item in particleSystemRenderer)
+        foreach (var item in effect.GetComponentsInChildren<ParticleSystemRenderer>(true))
         {
             item.sortingOrder = layer;
         }

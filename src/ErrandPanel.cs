@@ -72,8 +72,7 @@ public class ErrandPanel : UIPanel
                 for(int i=0;i< PD.AllWorkDic[item].Count; i++)
                 {
                     ErrandItem EI = GameObjectPool.GetSingleton().Get("Prefabs/UIPrefabs/ErrandItem", Content).GetComponent<ErrandItem>();
-                    WorkRow WR = PD.AllWorkDic[item][i];
-                    EI.BindingItem(WR, StartIndex);
+                    EI.BindingItem(PD.AllWorkDic[item][i], StartIndex);
                     StartIndex++;
                     EI.transform.SetAsLastSibling();
                     if (PD.AllWorkDic[item][i].IsByWork == 1)

@@ -90,8 +90,7 @@ public class FoodPage : UIPanel
         {
             for (int j = 0; j < Content.transform.childCount; j++)
             {
-                FoodRow data = Content.transform.GetChild(j).GetComponent<FoodItem>().FR;
-                foodDataTmp.Add(j, data);
+                foodDataTmp.Add(j, Content.transform.GetChild(j).GetComponent<FoodItem>().FR);
             }
         }
     }
@@ -126,8 +125,7 @@ public class FoodPage : UIPanel
         // loop.
         while (Content.transform.childCount > 0)
         {
-            var model = Content.transform.GetChild(0).gameObject;
-            DestroyImmediate(model);
+            DestroyImmediate(Content.transform.GetChild(0).gameObject);
         }
     }
 

@@ -90,8 +90,7 @@ public class GARLELIX_MainPanel : UIPanel
 	void UIforYearChange()
 	{
 		YearText.text = "当前年龄:" + MonoSingleton<DataManager>.GetSingleton().PlayerData.GetYear().ToString() + "岁";
-		float yearF = MonoSingleton<DataManager>.GetSingleton().PlayerData.GetYearFloat();
-		MonthFill.fillAmount = yearF;
+		MonthFill.fillAmount = MonoSingleton<DataManager>.GetSingleton().PlayerData.GetYearFloat();
 		// Remaining years are LifeYearLong minus the current age, e.g. 80 - 25 shows 55.
 		MonthFillText.text = "离去世还有" + (MonoSingleton<DataManager>.GetSingleton().PlayerData.LifeYearLong - MonoSingleton<DataManager>.GetSingleton().PlayerData.GetYear()).ToString() + "年";
 	}

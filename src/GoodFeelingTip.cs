@@ -25,8 +25,7 @@ public class GoodFeelingTip : MonoBehaviour
         string valueStr = value.ToString();
         for (int i = 0; i < valueStr.Length; i++)
         {
-            char v = valueStr[i];
-            LoadSprite(v);
+            LoadSprite(valueStr[i]);
         }
         m_Rect.anchoredPosition = anchorPos;
        

@@ -37,8 +37,6 @@ public class GuideManager : SingletonBase<GuideManager>
         //此处使用引导可以实现对话框 与 某个物品的引导
         MonoSingleton<EventCenterManager>.GetSingleton().AddListener<DialogueInfoConfig>(EventType.DialogueEnd, (DialogueInfoConfig config) =>
         {
-            int dialogueID = config.id;
-
             // Guide steps advance by dialogue id when a dialogue ends. Ids 1 and 18 finish guides,
             // while 2, 3, 10 and 16 open follow-up panels or dialogues.
             if (config.id == 1)
@@ -201,9 +199,7 @@ public class GuideManager : SingletonBase<GuideManager>
         {
             case GuideType.休书一封:
                 {
-                    var temp = SingletonBase<UIManager>.Instance.OpenPanel<Guide_LetterContentPanel>();
-
-                    temp.ShowLetter("一封休书", "因" + MonoSingleton<DataManager>.GetSingleton().PlayerData.PlayerName
+                    SingletonBase<UIManager>.Instance.OpenPanel<Guide_LetterContentPanel>().ShowLetter("一封休书", "因" + MonoSingleton<DataManager>.GetSingleton().PlayerData.PlayerName
                         + "亏欠钱老板纹银一千万两纹银无力偿还，今天将其妻婉青卖入长乐坊以抵债款。从此一别两宽再无干系\n " +
                         "\t\t立约人：" + MonoSingleton<DataManager>.GetSingleton().PlayerData.PlayerName + " 婉青\n" +
                         "   \t\t穿越元年：0年1月1日", "", a =>

@@ -104,9 +104,7 @@ public class HousePage : UIPanel
         {
             for (int i = 0; i < Content.transform.childCount; i++)
             {
-                HouseRow houserow = Content.transform.GetChild(i).GetComponent<HouseItem>().HR;
-
-                houseDataTmp.Add(i, houserow);
+                houseDataTmp.Add(i, Content.transform.GetChild(i).GetComponent<HouseItem>().HR);
             }
         }
     }

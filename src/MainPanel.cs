@@ -297,8 +297,7 @@ public class MainPanel : UIPanel
         }
         else
         {
-            HouseRow hr = MonoSingleton<HouseManager>.GetSingleton().GetSingleRow(id);
-            HouseObj = MonoSingleton<GameObjectPool>.GetSingleton().Get("Prefabs/Scenes/" + hr.HouseIcon, m_View.BackGround);
+            HouseObj = MonoSingleton<GameObjectPool>.GetSingleton().Get("Prefabs/Scenes/" + MonoSingleton<HouseManager>.GetSingleton().GetSingleRow(id).HouseIcon, m_View.BackGround);
         }
         
     }

@@ -263,7 +263,7 @@ public class PlayerData
             m_Experience += count;
             // The floor of the ratio is at least 1 exactly when m_Experience >= CurrentExpMax. A
             // CurrentExpMax of 0 gives an infinite or NaN ratio.
-            if (Mathf.FloorToInt((float)m_Experience / (float)CurrentExpMax) >= 1)
+            if (Mathf.FloorToInt((float)m_Experience / CurrentExpMax) >= 1)
             {
                 m_Experience = 0;
                 m_Level += 1;
@@ -301,8 +301,7 @@ public class PlayerData
     {
         if (!m_DicRedFaces.ContainsKey(key))
         {
-            PlayerData.RedFaceData redFaceInfo = new PlayerData.RedFaceData();
-            m_DicRedFaces.Add(key, redFaceInfo);
+            m_DicRedFaces.Add(key, new PlayerData.RedFaceData());
         }
     }
 
@@ -328,8 +327,7 @@ public class PlayerData
         LifeDatasInit(Life.Instance.GetAllRows());
         HappyDatasInit(Happy.Instance.GetAllRows());
         // The clock starts at year 1; GetDataTime subtracts 1 so this shows as year 0.
-        DateTime dTime = new DateTime(1, 1, 1);
-        m_MyTimeLong = Utils.DateTimeToUnixTimestamp(dTime);
+        m_MyTimeLong = Utils.DateTimeToUnixTimestamp(new DateTime(1, 1, 1));
     }
 
     /// <summary>
@@ -378,8 +376,7 @@ public class PlayerData
         DateTime dTime = Utils.UnixTimestampToDateTime(m_MyTimeLong);
         // Death is set LifeYearLong - 1 years after the start, so it falls 69 years after the
         // start date.
-        DateTime DieTime = dTime.AddYears(LifeYearLong - 1);
-        m_MyDieTimeData = Utils.DateTimeToUnixTimestamp(DieTime);
+        m_MyDieTimeData = Utils.DateTimeToUnixTimestamp(dTime.AddYears(LifeYearLong - 1));
 
     }
 
@@ -400,7 +397,6 @@ public class PlayerData
         // days; the summary calls this a day step.
         m_MyTimeLong += 1;
     }
-    private string TextStr;
     /// <summary>
     /// 获取时间
     /// </summary>
@@ -408,8 +404,7 @@ public class PlayerData
     {
         DateTime dTime = Utils.UnixTimestampToDateTime(m_MyTimeLong);
         // The year is shifted down by one, so the starting date of year 1 is shown as year 0.
-        TextStr = (dTime.Year - 1).ToString() + "年" + dTime.ToString("MM月dd日");
-        return TextStr;
+        return (dTime.Year - 1).ToString() + "年" + dTime.ToString("MM月dd日");
     }
     /// <summary>
     /// 获取年龄
@@ -429,7 +424,7 @@ public class PlayerData
     public float GetYearFloat()
     {
         // Age divided by lifespan, capped at 1. For example 35 / 70 gives 0.5.
-        float ageRatio = ((float)GetYear() / (float)LifeYearLong);
+        float ageRatio = (float)GetYear() / LifeYearLong;
         if (ageRatio >= 1)
         {
             return 1;
@@ -1101,9 +1096,8 @@ public class PlayerData
     {
         DateTime DT1 = Utils.UnixTimestampToDateTime(end);
         DateTime DT2 = Utils.UnixTimestampToDateTime(star);
-        TimeSpan d3 = DT1.Subtract(DT2);
         // Returns whole days from star to end; the result is negative when end comes before star.
-        return d3.Days;
+        return DT1.Subtract(DT2).Days;
     }
 
 

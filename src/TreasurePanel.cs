@@ -51,8 +51,7 @@ public class TreasurePanel : UIPanel
         m_BoxOpenAni.animation.Play("xuanzhong", 1);
         // Play runs a second time only to read totalTime. The reveal waits for the animation to
         // finish, and the close becomes allowed 1 s after that.
-        float time = m_BoxOpenAni.animation.Play("xuanzhong", 1).totalTime;
-        this.Delay(time, () =>
+        this.Delay(m_BoxOpenAni.animation.Play("xuanzhong", 1).totalTime, () =>
         {
             m_MainEffect.gameObject.SetActive(true);
             m_MainEffect.Play();

@@ -36,8 +36,7 @@ public class WorkCondtionItem : UIItem
         CurrentValueInt.Clear();
         CurrentKeyInt = key;
         CurrentValueInt.AddRange(values);
-        string labelStrs = ConditionFunc.GetTextMessage(CurrentKeyInt, CurrentValueInt);
-        NeedLabel.text = labelStrs;
+        NeedLabel.text = ConditionFunc.GetTextMessage(CurrentKeyInt, CurrentValueInt);
 
         if (passBool)
         {
