@@ -299,8 +299,8 @@ public class ConditionFunc : SingletonBase<ConditionFunc> {
         int f = 0;
         foreach (KeyValuePair<int, List<int>> item in param)
         {
-            // Key 1 is MoneyMoreThan; it is skipped here, so money never blocks the button.
-            if (item.Key == 1)
+            // MoneyMoreThan is skipped here, so money never blocks the button.
+            if (item.Key == (int)ConditionType.MoneyMoreThan)
                 continue;
             if (!Invoke(item.Key, item.Value))
                 f++;

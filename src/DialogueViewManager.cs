@@ -38,7 +38,7 @@ public class DialogueViewManager : SingletonBase<DialogueViewManager>
         {
             //开启绘本UI
             (SingletonBase<UIManager>.Instance.
-                OpenPanel(type, 100)
+                OpenPanel(type, ConstValue.UI_Layer_DialogueView)
                     as DialogueViewBase)
                 .InitConfig(config);
         }

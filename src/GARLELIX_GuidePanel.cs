@@ -51,7 +51,7 @@ public class GARLELIX_GuidePanel : UIPanel
 			GuideQueue.Clear();
 		}
 
-		if (guideRow.GuideMaskType == 0)
+		if (guideRow.GuideMaskType == (int)MaskType.Rect)
 		{
 			maskType = MaskType.Rect;
 		}

@@ -198,6 +198,6 @@ internal class GameEventManager : SingletonBase<GameEventManager>
             return;
         }
         // Other types restart at 500 out of 10000, that is 5 %, after a hit.
-        m_EventPRDic[type] = 500;
+        m_EventPRDic[type] = ConstValue.BtnEventBasePR;
     }
 }

@@ -38,7 +38,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         1
                                     }
@@ -65,20 +65,20 @@ public static class Global
                             1,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         2
                                     }
                                 },
 
-                                { 1,new List<int>
+                                { (int)EventCompletionType.AddMoney,new List<int>
                                     {
                                         5000
                                     }
                                 },
 
                                 {
-                                   20000,new List<int>
+                                   (int)EventCompletionType.GuideDataSave,new List<int>
                                    {
                                     1,1
                                    }
@@ -88,13 +88,13 @@ public static class Global
                         {
                             2,new Dictionary<int,List<int>>()
                             {
-                                { 10000,new List<int>
+                                { (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         3
                                     }
                                 },
 
-                                { 10,new List<int>
+                                { (int)EventCompletionType.AddHappy,new List<int>
                                     {
                                         -30
                                     }
@@ -102,7 +102,7 @@ public static class Global
                                 },
 
                                 {
-                                   20000,new List<int>
+                                   (int)EventCompletionType.GuideDataSave,new List<int>
                                    {
                                     1,2
                                    }
@@ -151,7 +151,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         5
                                     }
@@ -176,7 +176,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         6
                                     }
@@ -202,7 +202,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         7
                                     }
@@ -227,7 +227,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         8
                                     }
@@ -252,7 +252,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         9
                                     }
@@ -277,7 +277,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         10
                                     }
@@ -315,7 +315,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         12
                                     }
@@ -340,7 +340,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         13
                                     }
@@ -365,7 +365,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         14
                                     }
@@ -390,7 +390,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         15
                                     }
@@ -415,7 +415,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         16
                                     }
@@ -454,7 +454,7 @@ public static class Global
                             0,new Dictionary<int,List<int>>()
                             {
                                 {
-                                    10000,new List<int>
+                                    (int)EventCompletionType.Dialogue,new List<int>
                                     {
                                         18
                                     }

@@ -11,7 +11,7 @@ public static class GuideConfig
         Dictionary<GuideType, GuideRow> dic = new Dictionary<GuideType, GuideRow>();
         // Only one guide step is registered; Get throws KeyNotFoundException for any other
         // GuideType value.
-        dic.Add(GuideType.休书一封, new GuideRow() { Index=1, GuidePoints=null, GuideMaskType=-1 });
+        dic.Add(GuideType.休书一封, new GuideRow() { Index=1, GuidePoints=null, GuideMaskType=(int)MaskType.Empty });
         data = dic;
     }
 

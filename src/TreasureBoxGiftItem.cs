@@ -47,8 +47,8 @@ public class TreasureBoxGiftItem : UIItem
             Fill = ProgressGroup.transform.Find("Fill").GetComponent<Image>();
             InfoLabel = ProgressGroup.transform.Find("InfoLabel").GetComponent<Text>();
 
-            BTs[1].GetComponent<Button>().onClick.AddListener(TriggerBT);
-            BTs[2].GetComponent<Button>().onClick.AddListener(GetBT);
+            BTs[(int)GiftBTType.TriggerButton].GetComponent<Button>().onClick.AddListener(TriggerBT);
+            BTs[(int)GiftBTType.GetButton].GetComponent<Button>().onClick.AddListener(GetBT);
 
             IsFirst = false;
         }
@@ -75,8 +75,8 @@ public class TreasureBoxGiftItem : UIItem
 
             
 
-            // Type 0 swaps the salary for the progress group and resets the fill to empty.
-            if ((int)BTT == 0)
+            // UnFinishedFlag swaps the salary for the progress group and resets the fill to empty.
+            if (BTT == GiftBTType.UnFinishedFlag)
             {
                 SalaryGroup.SetActive(false);
                 ProgressGroup.SetActive(true);

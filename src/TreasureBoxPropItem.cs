@@ -45,8 +45,8 @@ public class TreasureBoxPropItem : UIItem
             PD = DataManager.Instance.PlayerData;
             Fill = ProgressGroup.transform.Find("Fill").GetComponent<Image>();
             InfoLabel = ProgressGroup.transform.Find("InfoLabel").GetComponent<Text>();
-            BTs[2].GetComponent<Button>().onClick.AddListener(TriggerBT);
-            BTs[3].GetComponent<Button>().onClick.AddListener(GetBT);
+            BTs[(int)ItemBTType.TriggerButton].GetComponent<Button>().onClick.AddListener(TriggerBT);
+            BTs[(int)ItemBTType.GetButton].GetComponent<Button>().onClick.AddListener(GetBT);
             IsFirst = false;
         }
     }
