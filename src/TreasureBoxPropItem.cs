@@ -113,9 +113,8 @@ public class TreasureBoxPropItem : UIItem
     {
         if (ProgressGroup.activeInHierarchy)
         {
-            // daysLeft counts down to the stored end time, and totalDays is the whole span. For example,
-            // 3 left of 10 gives a target fill of 0.7. The Lerp eases toward that target at a rate
-            // set by the frame time.
+            // For example, 3 days left of 10 gives a target fill of 0.7. The Lerp eases toward that
+            // target at a rate set by the frame time.
             float daysLeft = PD.ItemSubtractDay(PD.MyTimeLong,PD.DicItemPlan[CurrentBBP.Index.ToString()][1]);
             float totalDays = PD.ItemSubtractDay(PD.DicItemPlan[CurrentBBP.Index.ToString()][0], PD.DicItemPlan[CurrentBBP.Index.ToString()][1]);
             Fill.fillAmount = Mathf.Lerp(Fill.fillAmount, 1 - (daysLeft / totalDays), Time.deltaTime);
